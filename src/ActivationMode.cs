@@ -1,0 +1,8 @@
+// For interactive objects
+public enum ActivationMode  {
+	Activate,
+	Deactivate,
+	Toggle,
+	OnWhileInTrigger,
+	Custom
+}

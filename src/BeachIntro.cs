@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BeachIntro : MonoBehaviour
+{
+	public void Start()
+	{
+	}
+}

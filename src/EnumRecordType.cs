@@ -1,0 +1,9 @@
+/// <summary>
+/// How a record value is stored and shown.
+/// </summary>
+public enum EnumRecordType {
+	Int,
+	Float,
+	Time,
+	Distance
+}

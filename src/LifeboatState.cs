@@ -1,0 +1,4 @@
+/// <summary>
+/// States of the lifeboat.
+/// </summary>
+public enum LifeboatState { Racing, Hit, Landing }

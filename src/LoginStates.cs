@@ -1,0 +1,4 @@
+/// <summary>
+/// Screens of the login flow.
+/// </summary>
+public enum LoginStates { Loading, Login, NewAccount, RecoverPassword, NagGuest }

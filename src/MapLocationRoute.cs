@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MapLocationRoute {
+	public MapLocation nextMapLocation;
+	public Transform[] nodes;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessageEnemyKilled : Message {
+	public Killable killableObject;
+	public MessageEnemyKilled(Killable killableObject) : base("enemy"){ this.killableObject = killableObject; }
+	public override void Main (){
+	}
+}

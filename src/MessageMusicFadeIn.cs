@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessageMusicFadeIn : Message {
+	public float time;
+	public MessageMusicFadeIn(float time) : base("music"){ this.time = time; }
+	public override void Main (){
+	}
+}

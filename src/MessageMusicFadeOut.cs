@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessageMusicFadeOut : Message {
+	public float time;
+	public MessageMusicFadeOut(float time) : base("music"){ this.time = time; }
+	public override void Main (){
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessagePlayerCheckpoint : Message {
+	public PlatformerController player;
+	public MessagePlayerCheckpoint(PlatformerController player) : base("player"){ this.player = player; }
+	public override void Main (){
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessagePlayerCollectFruit : Message {
+	public Collectible fruit;
+	public MessagePlayerCollectFruit(Collectible fruit) : base("player"){ this.fruit = fruit; }
+	public override void Main (){
+	}
+}

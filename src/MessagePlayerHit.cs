@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessagePlayerHit : Message {
+	public PlatformerController player;
+	public MessagePlayerHit(PlatformerController player) : base("player"){ this.player = player; }
+	public override void Main (){
+	}
+}

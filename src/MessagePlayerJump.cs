@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessagePlayerJump : Message {
+	public PlatformerController player;
+	public MessagePlayerJump(PlatformerController player) : base("player"){ this.player = player; }
+	public override void Main (){
+	}
+}

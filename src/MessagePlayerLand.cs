@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessagePlayerLand : Message {
+	public PlatformerController player;
+	public MessagePlayerLand(PlatformerController player) : base("player"){ this.player = player; }
+	public override void Main (){
+	}
+}

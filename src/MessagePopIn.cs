@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessagePopIn : Message {
+	public Transform popper;
+	public MessagePopIn(Transform p) : base("pop"){ popper = p; }
+	public override void Main (){
+	}
+}

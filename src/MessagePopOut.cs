@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessagePopOut : Message {
+	public Transform popper;
+	public MessagePopOut(Transform p) : base("pop"){ popper = p; }
+	public override void Main (){
+	}
+}

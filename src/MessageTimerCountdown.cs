@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MessageTimerCountdown : Message {
+	public float secs;
+	public MessageTimerCountdown(float secs) : base("timer"){ this.secs = secs; }
+	public override void Main (){
+	}
+}
