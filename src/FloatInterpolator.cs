@@ -53,7 +53,7 @@ public class FloatInterpolator
 		/// Starts from the current value, so a move begun in the middle of another continues
 		/// without a jump.
 		/// </summary>
-		public void MoveTo (float useValue, float useTime, Ease ease)
+		public void MoveTo (float useValue, float useTime, Ease ease = Ease.None)
 		{
 				this.v1 = this.vv;
 				this.v2 = useValue;
@@ -63,7 +63,7 @@ public class FloatInterpolator
 				this.vl = 0;
 		}
 
-		public void MoveFromTo (float startValue, float useValue, float useTime, Ease ease)
+		public void MoveFromTo (float startValue, float useValue, float useTime, Ease ease = Ease.None)
 		{
 				this.vv = startValue;
 				this.v1 = startValue;

@@ -20,7 +20,7 @@ public class PopController : MonoBehaviour {
 	private PlatformerController pc;
 	private Killable kb;
 	private Dangerous dangerous;
-	private bool spawning = false;
+	public bool spawning = false;
 	private AnimationManager2D anim;
 	/// <summary>
 	/// Distances are compared squared, so 12 becomes 144 in IsInScoringRange.

@@ -55,7 +55,7 @@ public class Poppable : MonoBehaviour
 	private int multiPopTriggerCounter = 0; // counts number of pops the player has done on this object
 	
 	[Boo.Lang.DuckTyped]
-	public object IsPopping(){ return ((Tweener)GetComponent( typeof(Tweener) )).IsMoving();}
+	public bool IsPopping(){ return ((Tweener)GetComponent( typeof(Tweener) )).IsMoving();}
 	
 	public void Die()
 	{

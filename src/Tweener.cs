@@ -130,7 +130,7 @@ public class Tweener : MonoBehaviour
 		/// Reads the start point in the space chosen by isLocal. Change isLocal before calling, not
 		/// during a move.
 		/// </summary>
-		public void MoveTo (Vector3 usePosition, float useTime, Ease ease)
+		public void MoveTo (Vector3 usePosition, float useTime, Ease ease = Ease.None)
 		{
 				if (this.isLocal) {
 						this.v1 = this.transformC.localPosition;
@@ -148,7 +148,7 @@ public class Tweener : MonoBehaviour
 		/// Duration is distance divided by speed, and it is returned. Example: 10 units at speed 5
 		/// gives 2 seconds.
 		/// </summary>
-		public float MoveToBySpeed (Vector3 usePosition, float useSpeed, Ease ease)
+		public float MoveToBySpeed (Vector3 usePosition, float useSpeed, Ease ease = Ease.None)
 		{
 				if (this.isLocal) {
 						this.v1 = this.transform.localPosition;

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of every game message. Building one dispatches it at once to the listeners of its channel.
+/// </summary>
+[System.Serializable]
+public class Message {
+	public string channel;
+	public Message(string channel){
+		this.channel = channel;
+		Messenger.use.Dispatch(this);
+	}
+	public virtual void Main (){
+	}
+}
