@@ -7,7 +7,7 @@ public class Dangerous : MonoBehaviour {
   // Only objects with a PopController take damage; everything else passes through.
   PopController spawner = (PopController)col.gameObject.GetComponent(typeof(PopController));
   if(spawner) {
-   spawner.DoDeath(dangerType, this.gameObject, col.gameObject);
+   spawner.StartCoroutine(spawner.DoDeath(dangerType, this.gameObject, col.gameObject));
   }
  }
 }

@@ -141,6 +141,9 @@ public class Highscores : MonoBehaviour
 
     public void Start()
     {
+        // Reads the saved table, then fills only the rows still empty.
+        LoadHighscores();
+        FillHighscores(false);
         EvvivanGameSummary.Show();
     }
 

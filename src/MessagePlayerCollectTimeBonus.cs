@@ -7,6 +7,7 @@ public class MessagePlayerCollectTimeBonus : Message {
 	public MessagePlayerCollectTimeBonus(float time, Collectible bonus) : base("player"){
 		this.bonus = bonus;
 		this.time = time;
+		Send();
 	}
 	public override void Main (){
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class MessagePlayerHit : Message {
 	public PlatformerController player;
-	public MessagePlayerHit(PlatformerController player) : base("player"){ this.player = player; }
+	public MessagePlayerHit(PlatformerController player) : base("player"){ this.player = player; Send(); }
 	public override void Main (){
 	}
 }

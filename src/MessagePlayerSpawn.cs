@@ -10,10 +10,12 @@ public class MessagePlayerSpawn : Message {
 	public MessagePlayerSpawn(PlatformerController player) : base("player"){
 		this.player = player;
 		newLevel = false;
+		Send();
 	}
 	public MessagePlayerSpawn(PlatformerController player, bool newLevel) : base("player"){
 		this.player = player;
 		this.newLevel = newLevel;
+		Send();
 	}
 	public override void Main (){
 	}

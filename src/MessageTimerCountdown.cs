@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class MessageTimerCountdown : Message {
 	public float secs;
-	public MessageTimerCountdown(float secs) : base("timer"){ this.secs = secs; }
+	public MessageTimerCountdown(float secs) : base("timer"){ this.secs = secs; Send(); }
 	public override void Main (){
 	}
 }

@@ -254,7 +254,7 @@ namespace UnityEngine
 			if (obj.destroyed) return;
 			obj.destroyed = true;
 			GameObject go = obj as GameObject;
-			if (go == null)
+			if ((object)go == null)
 			{
 				Component c = (Component)obj;
 				c.go.components.Remove(c);
@@ -263,7 +263,7 @@ namespace UnityEngine
 			}
 			foreach (Transform child in go.transform) DestroyNow(child.gameObject);
 			foreach (Component c in go.components) { c.destroyed = true; components.Remove(c); }
-			if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
+			if ((object)go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
 			objects.Remove(go);
 		}
 

@@ -1,0 +1,64 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+/// <summary>
+/// The start: does the engine's part. Registers the scenes, loads Beach and plays it from timed
+/// input, e.g. "right 2 jump pop wait 1": each word holds its input for the seconds after it
+/// (0.3 when none is given).
+/// </summary>
+public static class Program
+{
+	const string DefaultPlay = "wait 1 right 1.5 pop wait 1 right 1.2 jump 0.4 right 2.5 wait 1";
+
+	public static void Main(string[] args)
+	{
+		string[] words = (args.Length > 0 ? string.Join(" ", args) : DefaultPlay).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		Host.Reset();
+		Level.RegisterScenes();
+		Application.LoadLevel("Beach");
+		for (int i = 0; i < words.Length; i++)
+		{
+			string action = words[i];
+			float seconds;
+			if (i + 1 < words.Length && float.TryParse(words[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) i++;
+			else seconds = 0.3f;
+			Play(action, seconds);
+		}
+		Report();
+	}
+
+	static void Play(string action, float seconds)
+	{
+		string button = action == "jump" ? "Jump" : action == "pop" ? "Pop" : action == "run" ? "Fire2" : null;
+		float axis = action == "right" || action == "run" ? 1 : action == "left" ? -1 : 0;
+		if (button == null && axis == 0 && action != "wait") throw new ArgumentException("unknown input: " + action);
+		Console.WriteLine("> " + action + " " + seconds.ToString(CultureInfo.InvariantCulture));
+		Input.SetAxis("Horizontal", axis);
+		if (button != null) Input.SetButton(button, true);
+		Host.Run(seconds);
+		Input.SetAxis("Horizontal", 0);
+		if (button != null) Input.SetButton(button, false);
+	}
+
+	static void Report()
+	{
+		ScoreKeeper keeper = ScoreKeeper.instance;
+		GameObject player = GameObject.FindWithTag("Player");
+		Poppable box = (Poppable)GameObject.Find("Box").GetComponent(typeof(Poppable));
+		Console.WriteLine("--- " + Application.loadedLevelName + " ---");
+		Console.WriteLine("score: " + keeper.scoresGame.total + " (shown \"" + Text("Score") + "\")");
+		Console.WriteLine("combos: collect x" + ((ScoreCombo)keeper.GetCombo("collect")).currentCombo + ", kill x" + ((ScoreCombo)keeper.GetCombo("kill")).currentCombo + ", checkpoint x" + ((ScoreCombo)keeper.GetCombo("checkpoint")).currentCombo);
+		Console.WriteLine("fruit: apples " + PlayerData.GetNumFruits(Fruit.Apple) + ", bananas " + PlayerData.GetNumFruits(Fruit.Banana) + ", cherries " + PlayerData.GetNumFruits(Fruit.Cherry));
+		Console.WriteLine("time left: " + PlayerData.timeLeft.ToString("F2", CultureInfo.InvariantCulture) + " (shown \"" + Text("Timer") + "\")");
+		Console.WriteLine("player: " + (player ? player.transform.position.ToString() : "none"));
+		foreach (GameObject row in GameObject.FindGameObjectsWithTag("TextEvent"))
+			Console.WriteLine("ticker: " + ((TextMesh)row.GetComponent(typeof(TextMesh))).text);
+		Console.WriteLine("box layer: " + box.GetCurrentPopLayer() + ", crab " + (GameObject.Find("Crab") ? "alive" : "killed"));
+	}
+
+	static string Text(string name)
+	{
+		return ((TextMesh)GameObject.Find(name).GetComponent(typeof(TextMesh))).text;
+	}
+}
