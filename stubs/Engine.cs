@@ -275,7 +275,7 @@ namespace UnityEngine
 			Application.loadedLevelName = scenes[index].Key;
 			Host.Build(scenes[index].Value);
 			foreach (GameObject go in Live().ToList())
-				if (go.live) Send(go, "OnLevelWasLoaded", index, false);
+				if (go.live) Send(go, "OnLevelWasLoaded", index, true);
 		}
 	}
 
