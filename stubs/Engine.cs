@@ -93,9 +93,11 @@ namespace UnityEngine
 
 		internal static void AwakePending()
 		{
-			List<Component> list = pending.Where(c => c.go.live).ToList();
-			pending.RemoveAll(c => c.go.live || c.destroyed);
-			foreach (Component c in list) Awake(c);
+			for (List<Component> list; (list = pending.Where(c => c.go.live).ToList()).Count > 0; )
+			{
+				pending.RemoveAll(c => c.go.live || c.destroyed);
+				foreach (Component c in list) Awake(c);
+			}
 		}
 
 		static bool Runs(Component c)
