@@ -179,20 +179,20 @@ namespace UnityEngine
 				if (!p.Item1 || !p.Item2) continue;
 				if (p.Item1.isTrigger || p.Item2.isTrigger)
 				{
-					Engine.Send(p.Item1.go, "OnTriggerEnter", p.Item2, true);
-					Engine.Send(p.Item2.go, "OnTriggerEnter", p.Item1, true);
+					Engine.Send(p.Item1.go, "OnTriggerEnter", p.Item2, false);
+					Engine.Send(p.Item2.go, "OnTriggerEnter", p.Item1, false);
 				}
 				else
 				{
-					Engine.Send(p.Item1.go, "OnCollisionEnter", new Collision { collider = p.Item2 }, true);
-					Engine.Send(p.Item2.go, "OnCollisionEnter", new Collision { collider = p.Item1 }, true);
+					Engine.Send(p.Item1.go, "OnCollisionEnter", new Collision { collider = p.Item2 }, false);
+					Engine.Send(p.Item2.go, "OnCollisionEnter", new Collision { collider = p.Item1 }, false);
 				}
 			}
 			foreach (Tuple<Collider, Collider> p in touching.Where(p => !now.Contains(p)).ToList())
 			{
 				if (!p.Item1 || !p.Item2 || !(p.Item1.isTrigger || p.Item2.isTrigger)) continue;
-				Engine.Send(p.Item1.go, "OnTriggerExit", p.Item2, true);
-				Engine.Send(p.Item2.go, "OnTriggerExit", p.Item1, true);
+				Engine.Send(p.Item1.go, "OnTriggerExit", p.Item2, false);
+				Engine.Send(p.Item2.go, "OnTriggerExit", p.Item1, false);
 			}
 			touching = now;
 

@@ -393,20 +393,13 @@ public class EffectTests
 		Assert.Equal(0, roll.transform.rotation.eulerAngles.z);
 		Assert.True(boing.transform.localScale.x > 1 && boing.transform.localScale.y < 1);
 		Assert.False(temp);
-		Assert.Equal(1, CountNamed("Spark(Clone)"));
+		Assert.Equal(1, Scene.CountNamed("Spark(Clone)"));
 		Host.Run(0.6f);
 		Assert.False(blink.renderer.enabled);
 		Assert.Equal(5, drop.transform.position.y, 2);
 		((Poppable)roll.GetComponent(typeof(Poppable))).inPopLayer = PopLayer.MG;
 		Host.Run(0.5f);
 		Assert.NotEqual(0, roll.transform.rotation.eulerAngles.z);
-	}
-
-	static int CountNamed(string name)
-	{
-		int n = 0;
-		foreach (GameObject go in GameObject.FindGameObjectsWithTag("Untagged")) if (go.name == name) n++;
-		return n;
 	}
 
 	[Fact]

@@ -73,6 +73,13 @@ public static class Scene
 		return ((TextMesh)rows[rows.Length - 1].GetComponent(typeof(TextMesh))).text;
 	}
 
+	public static int CountNamed(string name)
+	{
+		int n = 0;
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("Untagged")) if (go.name == name) n++;
+		return n;
+	}
+
 	public static int Combo(string type) { return ((ScoreCombo)ScoreKeeper.instance.GetCombo(type)).currentCombo; }
 
 	public static bool Achieved(int id) { return EvvivanAchievements.instance.done.Contains(id); }

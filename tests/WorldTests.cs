@@ -350,16 +350,9 @@ public class WorldTests
 		Assert.Equal(40, GameObject.Find("Mouthpiece1").transform.position.y, 2);
 		boss.StartCoroutine(boss.FireGears());
 		Host.Run(0.6f);
-		Assert.Equal(2, CountNamed("Gear(Clone)"));
+		Assert.Equal(2, Scene.CountNamed("Gear(Clone)"));
 		Host.Run(1);
 		Assert.Equal(40, GameObject.Find("GearPanel1").transform.position.y, 2);
-	}
-
-	static int CountNamed(string name)
-	{
-		int n = 0;
-		foreach (GameObject go in GameObject.FindGameObjectsWithTag("Untagged")) if (go.name == name) n++;
-		return n;
 	}
 
 	[Fact]
