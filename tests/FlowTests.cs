@@ -37,6 +37,11 @@ public class FlowTests
 			Host.Run(0.3f);
 			Assert.Equal(guest ? "Login" : "Attract", Application.loadedLevelName);
 		}
+		Scene.Build(() => Level.Add<SceneLogos>(new GameObject("Logos")).logoPartner = Level.Add<GUITexture>(new GameObject("Partner")));
+		Evvivan.instance.isWebPlayer = true;
+		Application.absoluteURL = "http://elsewhere.example/game";
+		Host.Run(6);
+		Assert.Equal("", Application.loadedLevelName);
 	}
 
 	[Fact]

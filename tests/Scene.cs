@@ -24,6 +24,7 @@ public static class Scene
 		PlayerData.timerState = TimerState.Stopped;
 		PlayerData.mapLocation = PlayerData.nextMapLocation = MapLocation.None;
 		Screen.fullScreen = false;
+		Application.absoluteURL = "";
 		Level.RegisterScenes();
 	}
 
