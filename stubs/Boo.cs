@@ -36,7 +36,6 @@ namespace UnityScript.Lang
 		public void Push(object value) { items.Add(value); }
 		public void Remove(object value) { items.Remove(value); }
 		public void Clear() { items.Clear(); }
-		public int length { get { return items.Count; } }
 		public IEnumerator GetEnumerator() { return items.ToArray().GetEnumerator(); }
 	}
 }

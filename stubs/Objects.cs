@@ -51,7 +51,6 @@ namespace UnityEngine
 			foreach (Type t in components) AddComponent(t);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
 		public bool active { get { return selfActive; } set { selfActive = value; } }
 		public bool activeInHierarchy { get { return selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -74,7 +73,6 @@ namespace UnityEngine
 			Engine.Created(c);
 			return c;
 		}
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
 		public Component[] GetComponentsInChildren(Type type)

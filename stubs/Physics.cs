@@ -55,8 +55,7 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1;
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.deltaTime; }
+		public void AddForce(Vector3 force) { velocity += force * Time.deltaTime; }
 	}
 
 	public class ConfigurableJoint : Component { }
@@ -68,22 +67,17 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point, normal, moveDirection;
-		public float moveLength;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point, normal;
-		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct LayerMask
@@ -144,7 +138,7 @@ namespace UnityEngine
 					Vector3 normal = Vector3.zero;
 					normal[axis] = d > 0 ? -1 : 1;
 					flags |= axis != 1 ? CollisionFlags.Sides : d < 0 ? CollisionFlags.Below : CollisionFlags.Above;
-					if (hits != null) hits.Add(new ControllerColliderHit { collider = c, normal = normal, point = pos, moveDirection = motion.normalized, moveLength = motion.magnitude });
+					if (hits != null) hits.Add(new ControllerColliderHit { collider = c, normal = normal, point = pos, moveDirection = motion.normalized });
 				}
 			}
 			self.transform.position = pos;
@@ -242,7 +236,7 @@ namespace UnityEngine
 				best = tmin;
 				Vector3 n = Vector3.zero;
 				n[axis] = sign;
-				hit = new RaycastHit { collider = c, distance = tmin, point = ray.origin + ray.direction * tmin, normal = n };
+				hit = new RaycastHit { collider = c, point = ray.origin + ray.direction * tmin, normal = n };
 			}
 			return hit.collider != null;
 		}

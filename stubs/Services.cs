@@ -176,12 +176,11 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
 		public bool loop, playOnAwake = true, isPlaying;
-		/// <summary>The last clip played with PlayOneShot, and its volume.</summary>
+		/// <summary>The last clip played with PlayOneShot.</summary>
 		public AudioClip lastOneShot;
-		public float lastOneShotVolume;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; lastOneShotVolume = volumeScale; }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
 	}
 
 	public class AnimationClip : Object { }
