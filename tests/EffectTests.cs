@@ -115,12 +115,12 @@ public class EffectTests
 			girl = Level.Add<AnimationManager2D>(moonGirl);
 			girl.animations = new[] { new AnimationData { animName = "Idle" }, new AnimationData { animName = "trans" } };
 			Vector3 at = new Vector3(4, 1, 0);
-			TriggerMoon cue = Trigger<TriggerMoon>(at);
+			TriggerMoon cue = Scene.Trigger<TriggerMoon>(at, new Vector3(1, 3, 1));
 			cue.moon = moon;
 			cue.moonState = MoonState.FlyOffTop;
-			Trigger<TriggerMoonDownBeach1>(at).moonMover = mover;
-			Trigger<TriggerMoonDownWell>(at).moonDown = well;
-			Trigger<TriggerMoonGirlAnimation>(at).anim = "trans";
+			Scene.Trigger<TriggerMoonDownBeach1>(at, new Vector3(1, 3, 1)).moonMover = mover;
+			Scene.Trigger<TriggerMoonDownWell>(at, new Vector3(1, 3, 1)).moonDown = well;
+			Scene.Trigger<TriggerMoonGirlAnimation>(at, new Vector3(1, 3, 1)).anim = "trans";
 		});
 		Host.Step(1f / 60);
 		Assert.Equal(70, mover.transform.position.y);
@@ -134,13 +134,6 @@ public class EffectTests
 		Assert.Equal(20, mover.transform.position.y, 2);
 	}
 
-	static T Trigger<T>(Vector3 position) where T : Component
-	{
-		GameObject go = Level.Obj(typeof(T).Name, position);
-		Level.Box(go, new Vector3(1, 3, 1), true);
-		return Level.Add<T>(go);
-	}
-
 	[Fact]
 	public void AmbientLightFadesInAndIsRestoredAcrossATrigger()
 	{
@@ -152,9 +145,7 @@ public class EffectTests
 
 		GameObject p = Scene.Beach();
 		RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f);
-		GameObject zone = Level.Obj("Restore", new Vector3(6, 1, 0));
-		Level.Box(zone, new Vector3(10, 3, 1), true);
-		Level.Add<TriggerRestoreAmbientLight>(zone);
+		Scene.Trigger<TriggerRestoreAmbientLight>(new Vector3(6, 1, 0), new Vector3(10, 3, 1));
 		Host.Step(1f / 60);
 		Input.SetAxis("Horizontal", 1);
 		while (p.transform.position.x < 6) Host.Step(1f / 60);
@@ -180,7 +171,7 @@ public class EffectTests
 		Host.Run(3);
 		Assert.InRange(cam.position.x - p.transform.position.x, 2.1f, 2.4f);
 		Assert.Equal(p.transform.position.y + 3, cam.position.y, 1);
-		TriggerCameraOffsetChange change = Trigger<TriggerCameraOffsetChange>(p.transform.position + new Vector3(1, 0, 0));
+		TriggerCameraOffsetChange change = Scene.Trigger<TriggerCameraOffsetChange>(p.transform.position + new Vector3(1, 0, 0), new Vector3(1, 3, 1));
 		change.trackAxisCamera = track;
 		change.newOffset = new Vector3(0, 4, 0);
 		GameObject bounds = Level.Obj("Bounds", new Vector3(5, 0, 0));

@@ -131,9 +131,7 @@ public class FlowTests
 	public void TriggersButtonsAndWaitsChangeScenes()
 	{
 		GameObject p = Scene.Beach();
-		GameObject exit = Level.Obj("Exit", p.transform.position);
-		Level.Box(exit, Vector3.one, true);
-		TriggerSceneChange change = Level.Add<TriggerSceneChange>(exit);
+		TriggerSceneChange change = Scene.Trigger<TriggerSceneChange>(p.transform.position, Vector3.one);
 		change.checkForTag = "Player";
 		change.sceneToLoad = "Cave";
 		change.initDelay = 0.5f;
@@ -299,9 +297,7 @@ public class FlowTests
 		GameObject p = Scene.Beach();
 		HelpBox help = null;
 		Host.Build(() => help = HelpBox(new Vector3(0, 5, 0)));
-		GameObject zone = Level.Obj("Zone", p.transform.position);
-		Level.Box(zone, new Vector3(2, 2, 1), true);
-		TriggerHelpBox trigger = Level.Add<TriggerHelpBox>(zone);
+		TriggerHelpBox trigger = Scene.Trigger<TriggerHelpBox>(p.transform.position, new Vector3(2, 2, 1));
 		trigger.helpText = "Press Pop!";
 		trigger.showButtonIcon = true;
 		Host.Run(0.6f);

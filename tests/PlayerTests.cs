@@ -93,9 +93,7 @@ public class PlayerTests
 		Assert.Equal("Checkpoint Reached! x1", Scene.Ticker());
 		Scene.Walk(-1, 1);
 		Assert.Equal(2, pc.checkPointIndex);
-		GameObject spikes = Level.Obj("Spikes", p.transform.position);
-		Level.Box(spikes, Vector3.one, true);
-		Level.Add<Dangerous>(spikes);
+		Scene.Trigger<Dangerous>(p.transform.position, Vector3.one);
 		Host.Run(0.5f);
 		Assert.False(pc.canControl);
 		Assert.Equal("playerHit", Scene.LastSound());
@@ -135,9 +133,7 @@ public class PlayerTests
 		move.Activate();
 		Host.Run(1);
 		Assert.Equal(-2, water.transform.position.y, 3);
-		GameObject rising = Level.Obj("RisingWater", p.transform.position);
-		Level.Box(rising, Vector3.one, true);
-		Level.Add<RisingWater>(rising).water = move;
+		Scene.Trigger<RisingWater>(p.transform.position, Vector3.one).water = move;
 		Host.Step(1f / 60);
 		Assert.Equal(-5, water.transform.position.y, 3);
 		Assert.Equal(0, move.activations);

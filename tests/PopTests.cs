@@ -45,15 +45,11 @@ public class PopTests
 	public void OnlyTheUnblockedPoppablesOfThePlayersGroupPop()
 	{
 		PopScene();
-		GameObject group = Level.Obj("Group", new Vector3(2, 1, 0));
-		Level.Box(group, new Vector3(8, 4, 4), true);
-		Level.Add<PoppableGroup>(group);
+		Scene.Trigger<PoppableGroup>(new Vector3(2, 1, 0), new Vector3(8, 4, 4));
 		Poppable inside = Level.Poppable("Inside", new Vector3(3, 0.5f, 0), PopLayer.BG, PopLayer.MG);
 		Poppable outside = Level.Poppable("Outside", new Vector3(9, 0.5f, 0), PopLayer.BG, PopLayer.MG);
 		Poppable blocked = Level.Poppable("Blocked", new Vector3(4.5f, 0.5f, 0), PopLayer.BG, PopLayer.MG);
-		GameObject blocker = Level.Obj("Blocker", blocked.transform.position);
-		Level.Box(blocker, new Vector3(1, 1, 4), true);
-		Level.Add<PoppableBlocker>(blocker);
+		Scene.Trigger<PoppableBlocker>(blocked.transform.position, new Vector3(1, 1, 4));
 		Host.Run(0.1f);
 		Pop(1);
 		Assert.Equal(PopLayer.MG, inside.GetCurrentPopLayer());
@@ -157,9 +153,7 @@ public class PopTests
 		GameObject bat = Level.Obj("Bat", new Vector3(20, 5, 0));
 		Level.Box(bat, Vector3.one, false);
 		Level.Add<Killable>(bat);
-		GameObject pit = Level.Obj("Pit", new Vector3(20, 5, 0));
-		Level.Box(pit, Vector3.one, true);
-		Level.Add<DeathTrigger>(pit);
+		Scene.Trigger<DeathTrigger>(new Vector3(20, 5, 0), Vector3.one);
 		Host.Run(0.1f);
 		Assert.False(GameObject.Find("Bat"));
 	}

@@ -44,6 +44,14 @@ public static class Scene
 		Host.Build(() => { Level.BuildPersistent(); build(); });
 	}
 
+	/// <summary>A trigger box holding the given component.</summary>
+	public static T Trigger<T>(Vector3 position, Vector3 size) where T : Component
+	{
+		GameObject go = Level.Obj(typeof(T).Name, position);
+		Level.Box(go, size, true);
+		return Level.Add<T>(go);
+	}
+
 	public static void Hold(string button, float seconds)
 	{
 		Input.SetButton(button, true);

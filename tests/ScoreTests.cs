@@ -179,9 +179,7 @@ public class ScoreTests
 	public void StopTimerAndTheLevelEndFreezeTheClock()
 	{
 		GameObject p = Scene.Beach();
-		GameObject end = Level.Obj("End", p.transform.position);
-		Level.Box(end, Vector3.one, true);
-		TriggerPlayerToScene toScene = Level.Add<TriggerPlayerToScene>(end);
+		TriggerPlayerToScene toScene = Scene.Trigger<TriggerPlayerToScene>(p.transform.position, Vector3.one);
 		toScene.stopTimer = true;
 		toScene.mapLocation = MapLocation.Cave1;
 		PlayerData.timeLeft = 100.7f;

@@ -12,13 +12,6 @@ public class Clicks : MonoBehaviour
 // Jobs 14 to 18: music and sounds, interactive objects, enemies, the clock boss, the lifeboat.
 public class WorldTests
 {
-	static T Trigger<T>(Vector3 position, Vector3 size) where T : Component
-	{
-		GameObject go = Level.Obj(typeof(T).Name, position);
-		Level.Box(go, size, true);
-		return Level.Add<T>(go);
-	}
-
 	static GameObject Tweened(string name, Vector3 position, Transform parent)
 	{
 		GameObject go = Level.Obj(name, position, typeof(Tweener), typeof(Renderer));
@@ -71,7 +64,7 @@ public class WorldTests
 	public void SoundsPlayByNameForLeversSpawnersAndRepeatingEnemies()
 	{
 		GameObject p = Scene.Beach();
-		Trigger<ActivationTrigger>(p.transform.position, Vector3.one).soundToPlay = "lever";
+		Scene.Trigger<ActivationTrigger>(p.transform.position, Vector3.one).soundToPlay = "lever";
 		Host.Step(1f / 60);
 		Assert.Equal("lever", Scene.LastSound());
 		Spawner spawner = Level.Add<Spawner>(Level.Obj("Spawner", new Vector3(30, 5, 0)));
@@ -126,7 +119,7 @@ public class WorldTests
 		mover.moves[0].moveTo = new Vector3(0, 3, 0);
 		mover.moves[0].time = 0.5f;
 		Switch lever = Level.Add<Switch>(Tweened("Switch", new Vector3(32, 5, 0), null));
-		ActivationTrigger trigger = Trigger<ActivationTrigger>(new Vector3(0, 1, 0), new Vector3(2, 3, 1));
+		ActivationTrigger trigger = Scene.Trigger<ActivationTrigger>(new Vector3(0, 1, 0), new Vector3(2, 3, 1));
 		trigger.mode = ActivationMode.OnWhileInTrigger;
 		trigger.targets = new[] { gate.transform, null, mover.transform, lever.transform };
 		Host.Run(2.1f);
@@ -184,10 +177,10 @@ public class WorldTests
 		CameraShake shake = Level.Add<CameraShake>(new GameObject("Shake"));
 		shake.cam = Camera.main;
 		shake.shakeTime = 1;
-		ActivationTrigger trigger = Trigger<ActivationTrigger>(p.transform.position, Vector3.one);
+		ActivationTrigger trigger = Scene.Trigger<ActivationTrigger>(p.transform.position, Vector3.one);
 		trigger.mode = ActivationMode.Deactivate;
 		trigger.targets = new[] { spawner.transform };
-		ActivationTrigger custom = Trigger<ActivationTrigger>(p.transform.position, Vector3.one);
+		ActivationTrigger custom = Scene.Trigger<ActivationTrigger>(p.transform.position, Vector3.one);
 		custom.mode = ActivationMode.Custom;
 		custom.customMessage = "Activate";
 		custom.targets = new[] { shake.transform };
@@ -383,7 +376,7 @@ public class WorldTests
 		Scene.Walk(1, 1);
 		Assert.Equal(1.5f, player.transform.position.x, 3);
 		Vector3 offset = player.transform.position - boat.transform.position;
-		WaterObstacleHit obstacle = Trigger<WaterObstacleHit>(boat.transform.position, Vector3.one);
+		WaterObstacleHit obstacle = Scene.Trigger<WaterObstacleHit>(boat.transform.position, Vector3.one);
 		Host.Run(0.5f);
 		UnityEngine.Object.Destroy(obstacle.gameObject);
 		Assert.False(boat.thePlayer.canControl);
@@ -398,7 +391,7 @@ public class WorldTests
 		LighthouseExplode explode = null;
 		Host.Build(() =>
 		{
-			explode = Trigger<LighthouseExplode>(boat.transform.position, Vector3.one);
+			explode = Scene.Trigger<LighthouseExplode>(boat.transform.position, Vector3.one);
 			Tweened("Debris", Vector3.zero, explode.transform);
 			explode.lighthouse = lighthouse.transform;
 			explode.lightObject = Level.Obj("Light", Vector3.zero, typeof(Light)).transform;
@@ -412,7 +405,7 @@ public class WorldTests
 		Host.Run(1);
 		Assert.Equal(90, boat.mastHolder.rotation.eulerAngles.z, 1);
 
-		Trigger<WaterObstacleFinalHit>(boat.transform.position, Vector3.one);
+		Scene.Trigger<WaterObstacleFinalHit>(boat.transform.position, Vector3.one);
 		Host.Run(0.5f);
 		Assert.Equal(0.95f, water.scrollSpeed, 3);
 		Assert.False(((Poppable)boat.GetComponent(typeof(Poppable))).canPop);
