@@ -69,14 +69,6 @@ public class AnimationManager2D : MonoBehaviour {
 		if(lastFrame != currFrame){
 			if(currFrame == 0){
 				
-				// A cycle count that has run down to 0 freezes on the last cell, and resetting to
-				// -1 keeps the branch below from also playing the queue.
-				if(currAnimationCycles == 0){
-					currAnimationCycles = -1;
-					currFrame = animations[currAnimation].totalCells - 1;
-					isAnimating = false;
-				}
-				
 				if(currAnimationCycles > 0){
 					currAnimationCycles--;
 				}else if(currAnimationCycles != -1){

@@ -54,28 +54,30 @@ public class Bridge : MonoBehaviour {
   }
   
   if(doRot) {
+   // eulerAngles.z wraps into 0 to 360; read it around the middle of the swing so both ends
+   // compare right, also where one of them is 0.
+   float mid = (initialRot + moveAngle)/2;
+   float z = mid + Mathf.DeltaAngle(mid, transform.rotation.eulerAngles.z);
    if(dir > 0) { //fwd
     
     if(moveAngle > initialRot) { //rising bridge
-     // eulerAngles.z wraps into 0 to 360, so these checks assume both angles stay in that range
-     // without crossing 0.
-     if(transform.rotation.eulerAngles.z < moveAngle) {
+     if(z < moveAngle) {
       transform.Rotate(new Vector3(0,0,rotateVel)*Time.deltaTime);
      }
     }else if(moveAngle < initialRot) { //lowering bridge
-     if(transform.rotation.eulerAngles.z > moveAngle)
+     if(z > moveAngle)
       transform.Rotate(new Vector3(0,0,rotateVel)*Time.deltaTime*-1);
     }
     
     
    }else if(dir < 0){
     if(moveAngle > initialRot) { //rising bridge
-     if(transform.rotation.eulerAngles.z > initialRot) {
+     if(z > initialRot) {
       transform.Rotate(new Vector3(0,0,rotateVel)*Time.deltaTime*-1);
      }
     }else if(moveAngle < initialRot) { //lowering bridge
      
-     if(transform.rotation.eulerAngles.z < initialRot)
+     if(z < initialRot)
       transform.Rotate(new Vector3(0,0,rotateVel)*Time.deltaTime);
     }
    }

@@ -9,11 +9,13 @@ public class CameraShake : MonoBehaviour {
  
  
  float lastInterval = 0;
+ float shakeLeft = 0;
  bool shaking = false;
  TrackAxis ta;
  
  public void Activate() {
   shaking = true;
+  shakeLeft = shakeTime;
  }
  
  public void Deactivate() {
@@ -38,9 +40,8 @@ public class CameraShake : MonoBehaviour {
                                   );
     lastInterval = Time.time;
    }
-   // shakeTime is not reset, so a later Activate on a used-up shake stops after one frame.
-   shakeTime -= Time.deltaTime;
-   if(shakeTime <= 0) {
+   shakeLeft -= Time.deltaTime;
+   if(shakeLeft <= 0) {
     Deactivate();
    }
   }

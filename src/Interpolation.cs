@@ -17,7 +17,7 @@ public class Interpolation
 				float c = 1f;
 				float d = 1f;
 				float p = 0.3f;
-				int num = 0;
+				float num = 0f;
 				int num2 = 0;
 				float num3 = t / d;
 				float num4 = t;
@@ -31,8 +31,9 @@ public class Interpolation
 								num4 = c * -1f * num3 * (t - 2f) + (float)b;
 						} else {
 								if (ease2 == Ease.InOutQuad) {
-										if ((double)(num3 / 2f) < 1.0) {
-												num4 = c / 2f * (num3 * num3) + (float)b;
+										num3 = t / (d / 2f);
+										if ((double)num3 < 1.0) {
+												return c / 2f * (num3 * num3) + (float)b;
 										}
 										float num5 = c * -1f / 2f;
 										float num6 = num3 - 1f;
@@ -128,10 +129,10 @@ public class Interpolation
 																														} else {
 																																if (ease2 == Ease.InOutExpo) {
 																																		if ((double)t == 0.0) {
-																																				num4 = (float)b;
+																																				return (float)b;
 																																		}
 																																		if ((double)t == (double)d) {
-																																				num4 = (float)b + c;
+																																				return (float)b + c;
 																																		}
 																																		t /= d / 2f;
 																																		if ((double)t < 1.0) {
@@ -175,60 +176,57 @@ public class Interpolation
 																																												num4 = c * (t * t * ((s + 1f) * t + s) + 1f) + (float)b;
 																																										} else {
 																																												if (ease2 == Ease.InOutBack) {
-																																														num = checked((int)s);
+																																														num = s * 1.525f;
 																																														t /= d / 2f;
-																																														num = checked((int)((float)num * 1.525f));
 																																														if ((double)t < 1.0) {
-																																																num4 = c / 2f * (t * t * (checked(num + 1) * t - (float)num)) + (float)b;
+																																																return c / 2f * (t * t * (checked(num + 1) * t - (float)num)) + (float)b;
 																																														}
 																																														t -= 2f;
-																																														num = checked((int)((float)num * 1.525f));
 																																														num4 = c / 2f * (t * t * (checked(num + 1) * t + (float)num) + 2f) + (float)b;
 																																												} else {
 																																														if (ease2 == Ease.InElastic) {
 																																																if ((double)t == 0.0) {
-																																																		num4 = (float)b;
+																																																		return (float)b;
 																																																}
 																																																if ((double)t == 1.0) {
-																																																		num4 = (float)b + c;
+																																																		return (float)b + c;
 																																																}
 																																																if (num2 == 0 || (float)num2 < Mathf.Abs (c)) {
 																																																		num2 = checked((int)c);
-																																																		num = checked((int)(p / 4f));
+																																																		num = p / 4f;
 																																																} else {
-																																																		num = checked((int)(p / 6.28318548f * Mathf.Asin (c / (float)num2)));
+																																																		num = p / 6.28318548f * Mathf.Asin (c / (float)num2);
 																																																}
 																																																t -= 1f;
 																																																num4 = (float)num2 * Mathf.Pow (2f, (float)10 * t) * Mathf.Sin ((t * d - (float)num) * 6.28318548f / p) * -1f + (float)b;
 																																														} else {
 																																																if (ease2 == Ease.OutElastic) {
 																																																		if ((double)t == 0.0) {
-																																																				num4 = (float)b;
+																																																				return (float)b;
 																																																		}
 																																																		if ((double)t == 1.0) {
-																																																				num4 = (float)b + c;
+																																																				return (float)b + c;
 																																																		}
 																																																		p = d * 0.3f;
 																																																		num2 = checked((int)c);
-																																																		num = checked((int)(p / 4f));
+																																																		num = p / 4f;
 																																																		num4 = (float)num2 * Mathf.Pow (2f, (float)-10 * t) * Mathf.Sin ((t * d - (float)num) * 6.28318548f / p) + c + (float)b;
 																																																} else {
 																																																		if (ease2 == Ease.InOutElastic) {
 																																																				t /= d / 2f;
 																																																				if ((double)t == 0.0) {
-																																																						num4 = (float)b;
+																																																						return (float)b;
 																																																				}
 																																																				if ((double)t == 2.0) {
-																																																						num4 = (float)b + c;
+																																																						return (float)b + c;
 																																																				}
 																																																				p = d * 0.3f * 1.5f;
 																																																				num2 = checked((int)c);
-																																																				num = checked((int)(p / 4f));
+																																																				num = p / 4f;
 																																																				t -= 1f;
-																																																				if ((double)t < 1.0) {
-																																																						num4 = 0.5f * -1f * ((float)num2 * Mathf.Pow (2f, (float)10 * t) * Mathf.Sin ((t * d - (float)num) * 6.28318548f / p)) + (float)b;
+																																																				if ((double)t < 0.0) {
+																																																						return 0.5f * -1f * ((float)num2 * Mathf.Pow (2f, (float)10 * t) * Mathf.Sin ((t * d - (float)num) * 6.28318548f / p)) + (float)b;
 																																																				}
-																																																				t -= 1f;
 																																																				num4 = (float)num2 * Mathf.Pow (2f, (float)-10 * t) * Mathf.Sin ((t * d - (float)num) * 6.28318548f / p) * 0.5f + c + (float)b;
 																																																		}
 																																																}

@@ -473,7 +473,7 @@ public class PlatformerController : MonoBehaviour
 	// slide down steep slopes
 	public void OnControllerColliderHit (ControllerColliderHit hit) {
 		GameObject obj = hit.collider.gameObject;
-		if (obj.GetComponent(typeof(Dangerous)) && pop.spawning == true) {
+		if (obj.GetComponent(typeof(Dangerous)) && pop.spawning == false) {
 			// kill player
 			
 			PopController popController = (PopController)gameObject.GetComponent(typeof(PopController));

@@ -26,8 +26,12 @@ public class TrackManager : MonoBehaviour {
 			tracks[ outTrack ].volume = t;
 			tracks[ inTrack ].volume = invT;
 			
-			// The last frame stops just above zero, so volumes may not land exactly on 0 and 1.
 			fadeTime-= Time.deltaTime;
+			if (fadeTime <= 0)
+			{
+				tracks[ outTrack ].volume = 0;
+				tracks[ inTrack ].volume = 1;
+			}
 		}
 	}
 	

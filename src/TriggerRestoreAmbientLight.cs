@@ -44,6 +44,7 @@ public class TriggerRestoreAmbientLight : MonoBehaviour {
 			// 0.6.
 			float nextLight = (1.0f - initValue)*t + initValue;
 			RenderSettings.ambientLight = new Color(nextLight,nextLight,nextLight);
+			if (t >= 1) done = true;
 		}
 		
 		

@@ -16,6 +16,15 @@ public class TweenerCamera : MonoBehaviour
 				this.fov.SetValue (this.camera.fieldOfView);
 		}
 
+		public void Update ()
+		{
+				bool flag = this.fov.IsMoving ();
+				this.fov.Update ();
+				if (flag || this.fov.IsMoving ()) {
+						this.camera.fieldOfView = this.fov.GetValue ();
+				}
+		}
+
 		public void Main ()
 		{
 		}

@@ -37,6 +37,10 @@ public class EffectTests
 		Host.Run(0.6f);
 		Assert.False(anim.IsAnimating("Run"));
 		Assert.Equal(3, anim.currFrame);
+		anim.PlayAnimation("Run", false, 0);
+		anim.QueueAnimation("Idle");
+		Host.Run(0.6f);
+		Assert.True(anim.IsAnimating("Idle"));
 		anim.PlayAnimation("Idle", true);
 		Assert.Equal(0, anim.queuedAnimation);
 		anim.StopAnimation();
@@ -152,6 +156,9 @@ public class EffectTests
 		Assert.InRange(RenderSettings.ambientLight.r, 0.58f, 0.64f);
 		Host.Run(2);
 		Assert.Equal(1, RenderSettings.ambientLight.b, 3);
+		RenderSettings.ambientLight = new Color(0.3f, 0.3f, 0.3f);
+		Host.Step(1f / 60);
+		Assert.Equal(0.3f, RenderSettings.ambientLight.r);
 	}
 
 	[Fact]
@@ -212,6 +219,11 @@ public class EffectTests
 		Assert.Equal(45, cam.camera.fieldOfView, 0);
 		Host.Run(0.6f);
 		Assert.Equal(30, cam.camera.fieldOfView);
+		((TweenerCamera)cam.GetComponent(typeof(TweenerCamera))).fov.MoveTo(50, 0.5f);
+		Host.Run(0.25f);
+		Assert.Equal(55, cam.camera.fieldOfView, 0);
+		Host.Run(0.3f);
+		Assert.Equal(50, cam.camera.fieldOfView);
 		Assert.Equal(new Vector3(2, -1, 10), clip.transform.position);
 		((ClipPositionToBoxCollider)clip.GetComponent(typeof(ClipPositionToBoxCollider))).useZ = true;
 		clip.transform.position = new Vector3(-10, -10, 10);
@@ -300,6 +312,13 @@ public class EffectTests
 		Assert.Equal(1, Interpolation.Lerp(1, Ease.OutBounce), 4);
 		Assert.Equal(0.7656f, Interpolation.Lerp(0.5f, Ease.OutBounce), 4);
 		Assert.Equal(0.5f, Interpolation.Lerp(0.5f, Ease.InOutBounce), 4);
+		// Each ease's values at t = 0, 0.25, 0.5, 0.75 and 1.
+		Ease[] eases = { Ease.InOutQuad, Ease.InOutExpo, Ease.InOutBack, Ease.InElastic, Ease.OutElastic, Ease.InOutElastic };
+		float[,] curves = {
+			{ 0, 0.125f, 0.5f, 0.875f, 1 }, { 0, 0.015625f, 0.5f, 0.984375f, 1 }, { 0, -0.099682f, 0.5f, 1.099682f, 1 },
+			{ 0, -0.005524f, -0.015625f, 0.088388f, 1 }, { 0, 0.911612f, 1.015625f, 1.005524f, 1 }, { 0, 0.011969f, 0.5f, 0.988031f, 1 } };
+		for (int e = 0; e < eases.Length; e++)
+			for (int i = 0; i < 5; i++) Assert.True(Math.Abs(curves[e, i] - Interpolation.Lerp(i * 0.25f, eases[e])) < 1e-4f, eases[e] + " at " + i * 0.25f);
 
 		Empty();
 		FloatInterpolator f = new FloatInterpolator();

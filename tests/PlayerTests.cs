@@ -105,6 +105,11 @@ public class PlayerTests
 		Assert.True(pc.canControl);
 		Assert.Equal(-10, Camera.main.transform.position.z, 1);
 		Assert.Equal("11000", Evvivan.instance.profile.GetString("checkpointsBeach1", ""));
+		GameObject rock = Level.Obj("Rock", p.transform.position + new Vector3(1.5f, 0, 0));
+		Level.Box(rock, Vector3.one, false);
+		Level.Add<Dangerous>(rock);
+		Scene.Walk(1, 0.5f);
+		Assert.False(pc.canControl);
 	}
 
 	[Fact]

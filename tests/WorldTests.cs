@@ -95,7 +95,7 @@ public class WorldTests
 		Scene.Build(() =>
 		{
 			tracks = Level.Add<TrackManager>(new GameObject("Audio"));
-			tracks.tracks = new[] { Level.Add<AudioSource>(new GameObject("Quiet")), Level.Add<AudioSource>(new GameObject("Loud")) };
+			tracks.tracks = new[] { Level.Add<AudioSource>(new GameObject("Quiet")), Level.Add<AudioSource>(new GameObject("Loud")), Level.Add<AudioSource>(new GameObject("Boss")) };
 		});
 		Host.Step(1f / 60);
 		Assert.Equal(0, tracks.tracks[1].volume);
@@ -103,8 +103,12 @@ public class WorldTests
 		Host.Run(1);
 		Assert.InRange(tracks.tracks[1].volume, 0.45f, 0.55f);
 		Host.Run(1.1f);
-		Assert.InRange(tracks.tracks[0].volume, 0, 0.02f);
-		Assert.InRange(tracks.tracks[1].volume, 0.98f, 1);
+		Assert.Equal(0, tracks.tracks[0].volume);
+		Assert.Equal(1, tracks.tracks[1].volume);
+		tracks.Play("Boss", 1);
+		Host.Run(1.1f);
+		Assert.Equal(0, tracks.tracks[1].volume);
+		Assert.Equal(1, tracks.tracks[2].volume);
 		Assert.Throws<Exception>(() => tracks.Play("Missing", 1));
 	}
 
@@ -165,6 +169,10 @@ public class WorldTests
 		Assert.Equal(-5, bridge.transform.position.x, 2);
 		Assert.InRange(bridge.transform.rotation.eulerAngles.z, 89, 92);
 		Assert.NotEqual(spun, GameObject.Find("ClockParts/ClockSecondHand").transform.rotation);
+		Scene.Press("Pop");
+		Host.Run(2);
+		Assert.InRange(Mathf.DeltaAngle(0, bridge.transform.rotation.eulerAngles.z), -2, 0);
+		Assert.Equal(-10, bridge.transform.position.x, 2);
 
 		clock.SendMessage("Activate");
 		Host.Run(2.1f);
@@ -190,6 +198,11 @@ public class WorldTests
 		Assert.NotEqual(Vector3.zero, track.shakeOffset);
 		Assert.InRange(track.shakeOffset.x, -1, 1);
 		Host.Run(0.6f);
+		Assert.Equal(Vector3.zero, track.shakeOffset);
+		shake.SendMessage("Activate");
+		Host.Run(0.9f);
+		Assert.NotEqual(Vector3.zero, track.shakeOffset);
+		Host.Run(0.2f);
 		Assert.Equal(Vector3.zero, track.shakeOffset);
 	}
 
