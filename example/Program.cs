@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -10,29 +11,37 @@ using UnityEngine;
 public static class Program
 {
 	const string DefaultPlay = "wait 1 right 1.5 pop wait 1 right 1.2 jump 0.4 right 2.5 wait 1";
+	static readonly string[] Actions = { "right", "left", "run", "jump", "pop", "wait" };
 
-	public static void Main(string[] args)
+	public static int Main(string[] args)
 	{
 		string[] words = (args.Length > 0 ? string.Join(" ", args) : DefaultPlay).Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		Host.Reset();
-		Level.RegisterScenes();
-		Application.LoadLevel("Beach");
+		List<KeyValuePair<string, float>> plays = new List<KeyValuePair<string, float>>();
 		for (int i = 0; i < words.Length; i++)
 		{
 			string action = words[i];
+			if (Array.IndexOf(Actions, action) < 0)
+			{
+				Console.WriteLine("unknown input: " + action + " (use " + string.Join(", ", Actions) + ")");
+				return 1;
+			}
 			float seconds;
 			if (i + 1 < words.Length && float.TryParse(words[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) i++;
 			else seconds = 0.3f;
-			Play(action, seconds);
+			plays.Add(new KeyValuePair<string, float>(action, seconds));
 		}
+		Host.Reset();
+		Level.RegisterScenes();
+		Application.LoadLevel("Beach");
+		foreach (KeyValuePair<string, float> play in plays) Play(play.Key, play.Value);
 		Report();
+		return 0;
 	}
 
 	static void Play(string action, float seconds)
 	{
 		string button = action == "jump" ? "Jump" : action == "pop" ? "Pop" : action == "run" ? "Fire2" : null;
 		float axis = action == "right" || action == "run" ? 1 : action == "left" ? -1 : 0;
-		if (button == null && axis == 0 && action != "wait") throw new ArgumentException("unknown input: " + action);
 		Console.WriteLine("> " + action + " " + seconds.ToString(CultureInfo.InvariantCulture));
 		Input.SetAxis("Horizontal", axis);
 		if (button != null) Input.SetButton(button, true);
@@ -54,7 +63,9 @@ public static class Program
 		Console.WriteLine("player: " + (player ? player.transform.position.ToString() : "none"));
 		foreach (GameObject row in GameObject.FindGameObjectsWithTag("TextEvent"))
 			Console.WriteLine("ticker: " + ((TextMesh)row.GetComponent(typeof(TextMesh))).text);
-		Console.WriteLine("box layer: " + box.GetCurrentPopLayer() + ", crab " + (GameObject.Find("Crab") ? "alive" : "killed"));
+		GameObject crab = GameObject.Find("Crab");
+		bool killed = !crab || ((PopController)crab.GetComponent(typeof(PopController))).spawning;
+		Console.WriteLine("box layer: " + box.GetCurrentPopLayer() + ", crab " + (killed ? "killed" : "alive"));
 	}
 
 	static string Text(string name)

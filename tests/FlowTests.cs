@@ -25,6 +25,20 @@ public class FlowTests
 	}
 
 	[Fact]
+	public void TheStartRefusesAnUnknownWordBeforePlayingAndCountsADyingCrabAsKilled()
+	{
+		Scene.Reset();
+		int code = 0;
+		string log = Scene.Log(() => code = Program.Main(new[] { "right", "1", "fly", "1" }));
+		Assert.Equal(1, code);
+		Assert.Equal("unknown input: fly (use right, left, run, jump, pop, wait)", log.Trim());
+		log = Scene.Log(() => code = Program.Main(new[] { "run", "2", "jump", "0.5", "left", "1", "pop" }));
+		Assert.Equal(0, code);
+		Assert.Contains("Crab Killed! x1", log);
+		Assert.Contains("crab killed", log);
+	}
+
+	[Fact]
 	public void LogosLeadToLoginForGuestsAndToTheAttractScreenForPlayers()
 	{
 		foreach (bool guest in new[] { true, false })
