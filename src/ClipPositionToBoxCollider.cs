@@ -25,20 +25,22 @@ public class ClipPositionToBoxCollider : MonoBehaviour
 		/// </summary>
 		public void LateUpdate ()
 		{
-				// Uses the collider's center and size as they are, compared against the world
-				// position. Example: center (0,0,0) and size (4,2,2) give x in [-2,2] and y in
-				// [-1,1].
-				float min_x = boxCollider.center.x - boxCollider.size.x / 2;
-				float max_x = boxCollider.center.x + boxCollider.size.x / 2;
+				// Takes the collider's center and size into world space first. Example: center
+				// (0,0,0) and size (4,2,2) on an unscaled object at the origin give x in [-2,2]
+				// and y in [-1,1].
+				Vector3 center = boxCollider.transform.position + Vector3.Scale (boxCollider.center, boxCollider.transform.lossyScale);
+				Vector3 size = Vector3.Scale (boxCollider.size, boxCollider.transform.lossyScale);
+				float min_x = center.x - size.x / 2;
+				float max_x = center.x + size.x / 2;
 				float min_y = 0;
 				float max_y = 0;
 				
 				if (!useZ) {
-						min_y = boxCollider.center.y - boxCollider.size.y / 2;
-						max_y = boxCollider.center.y + boxCollider.size.y / 2;
+						min_y = center.y - size.y / 2;
+						max_y = center.y + size.y / 2;
 				} else {
-						min_y = boxCollider.center.z - boxCollider.size.z / 2;
-						max_y = boxCollider.center.z + boxCollider.size.z / 2;
+						min_y = center.z - size.z / 2;
+						max_y = center.z + size.z / 2;
 				}
 		
 				if (this.transform.position.x < min_x) {

@@ -74,7 +74,8 @@ public class DistanceFade : MonoBehaviour {
 	            }
 	        }
 	
-	    } else if(recurse > 0 || recurse == -1) {
+	    }
+	    if(recurse > 0 || recurse == -1) {
 	
 	        if(recurse > 0)
 	            recurse--;

@@ -38,7 +38,7 @@ public class FlowAttractScreen : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 		// While a demo is being recorded, the help prompt is not shown.
 		if (!PlayerData.recordDemo) {
-			HelpBox helpBox = (HelpBox) GameObject.FindWithTag("HelpBox").GetComponent(typeof(HelpBox));
+			HelpBox helpBox = (HelpBox) GameObject.FindWithTag("HelpBox")?.GetComponent(typeof(HelpBox));
 			if ((bool) helpBox) {
 				helpBox.PopUp("Click To Continue...", true, buttonMaterial);
 			}
@@ -53,7 +53,7 @@ public class FlowAttractScreen : MonoBehaviour {
 	public System.Collections.IEnumerator GoOut (){
 		PlayerData.playingFromBeginning = true;
 		state = FlowAttractScreenState.Out;
-		HelpBox helpBox = (HelpBox) GameObject.FindWithTag("HelpBox").GetComponent(typeof(HelpBox));
+		HelpBox helpBox = (HelpBox) GameObject.FindWithTag("HelpBox")?.GetComponent(typeof(HelpBox));
 		if ((bool) helpBox) {
 			helpBox.Hide();
 		}

@@ -7,6 +7,7 @@ public class GameSounds : MonoBehaviour {
 	public bool debugSoundTriggers = true;
 	
 	public AudioSource backgroundLoop;	
+	float loopVolume;
 	
 	public static GameSounds instance;
 	
@@ -20,12 +21,13 @@ public class GameSounds : MonoBehaviour {
 		Messenger.instance.Listen("player", this);
 		Messenger.instance.Listen("enemy", this);
 		Messenger.instance.Listen("pop", this );
+		loopVolume = backgroundLoop.volume;
 	}
 	
 	public void Update()
 	{
-		// Muting only forces the loop to zero; unmuting does not bring back the old volume.
-		backgroundLoop.volume = (( Global.instance.muteSound ) ? 0.0f : backgroundLoop.volume);
+		// Muting forces the loop to zero; unmuting brings back its volume from Start.
+		backgroundLoop.volume = (( Global.instance.muteSound ) ? 0.0f : loopVolume);
 	}
 
 	public void PlaySoundGeneric( string sound, Vector3 pos) {

@@ -17,7 +17,7 @@ public class GoSceneOnButtonPressWithFade : MonoBehaviour {
 	public IEnumerator GoOut (){
 		going = true;
 		fader.alpha.MoveTo(1f, timeToFade);
-		yield return new WaitForSeconds(2f);
+		yield return new WaitForSeconds(timeToFade);
 		// Runs on Global.use so the load survives this object's destruction.
 		Global.use.StartCoroutine_Auto(Global.use.StreamLevel(sceneToLoad));
 	}

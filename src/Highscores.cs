@@ -102,8 +102,9 @@ public class Highscores : MonoBehaviour
             {
                 highscores[i] = highscores[i - 1];
             }
-            // The same newHighscore object is stored, so a later call mutates this entry as well.
+            // The stored entry keeps this object; later calls fill a fresh newHighscore.
             highscores[index] = newHighscore;
+            newHighscore = new Highscore();
         }
         for (i = 0; i < numScores; i++)
         {

@@ -94,6 +94,7 @@ public class LifeboatController : MonoBehaviour {
 	/// </summary>
 	public IEnumerator Hit (){
 		if (state == LifeboatState.Racing) {
+			state = LifeboatState.Hit;
 			// Offset must be taken before the boat moves, or the held player would jump.
 			playerOffset = thePlayer.transform.position - transform.position;
 			mastHolderTweener.MoveStop();
@@ -112,6 +113,7 @@ public class LifeboatController : MonoBehaviour {
 			poppable.canPop = true;
 			yield return new WaitForSeconds (1.5f);
 			holdPlayer = false;
+			state = LifeboatState.Racing;
 		}
 	}
 	
@@ -121,6 +123,7 @@ public class LifeboatController : MonoBehaviour {
 	/// </summary>
 	public IEnumerator FinalHit (){
 		if (state == LifeboatState.Racing) {
+			state = LifeboatState.Hit;
  			Vector3 newPosition = transform.position;
 			newPosition.z = 0;
 			transform.position = newPosition;

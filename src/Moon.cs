@@ -63,12 +63,12 @@ public class Moon : MonoBehaviour {
 		Debug.Log ("Moon: EnterState(" + state + ")");
 		switch (state){
 			case MoonState.Idle:
-				Vector3 p1 = transform.position;
+				Vector3 p1 = transform.localPosition;
 				tweener.axis = Axis.Y;
 				tweener.MoveToLoop (p1 + new Vector3 (0, bobAmount, 0), bobTime, bobEase, -1);
 				break;
 			case MoonState.FlyOffTop:
-				pos = transform.position + new Vector3(0,60,0);
+				pos = transform.localPosition + new Vector3(0,60,0);
 				tweener.MoveTo (pos, 2, Ease.InSin);
 				
 				// Setting 0 starts the ambient fade in Update, running over ambTime seconds.

@@ -17,11 +17,13 @@ public class MoveTo : MonoBehaviour {
  public MoveToData[] moves = new MoveToData[1];
  Tweener tweener;
  Vector3 lastPos;
+ Quaternion startRot;
  [HideInInspector]
  public int activations = 0;
  public void Start() {
   tweener = (Tweener)GetComponent(typeof(Tweener));
   lastPos = transform.position;
+  startRot = transform.rotation;
  }
  
  public void Update() {
@@ -50,8 +52,12 @@ public class MoveTo : MonoBehaviour {
    tweener.MoveStop();
    tweener.RotateStop();
    activations -= 1;
-   // Deactivate jumps back to the position from before the last move, without tweening.
+   // Deactivate jumps back to the position and rotation from before the last move, without
+   // tweening; moves run to their end before the next one starts, so the one before that began
+   // at lastPos less its offset.
    transform.position = lastPos;
+   transform.rotation = activations > 0 ? Quaternion.Euler(moves[activations - 1].rotateTo) : startRot;
+   if(activations > 0) lastPos -= moves[activations - 1].moveTo;
   }
  }
 }

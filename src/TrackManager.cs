@@ -126,7 +126,9 @@ public class TrackManager : MonoBehaviour {
 		}
 		else
 		{
-			// Zero fade clears the fade state without changing any volume.
+			// Zero fade switches at once: the outgoing track goes silent and the target plays.
+			if (outTrack != -1) tracks[ outTrack ].volume = 0;
+			tracks[ trackNum ].volume = 1;
 			totalFadeTime = 0;
 			fadeTime = 0;
 			inTrack = -1;

@@ -11,16 +11,16 @@ public class Wobble : MonoBehaviour {
  
  public void Start() {
   float rot = 0;
-  if(useStartRotation)rot = transform.rotation.eulerAngles.z;
+  if(useStartRotation)rot = (isLocal ? transform.localRotation : transform.rotation).eulerAngles.z;
   Tweener tweener = (Tweener)GetComponent(typeof(Tweener));
   tweener.isLocal = isLocal;
   if(isLocal) {
-   // Starts at rot minus range and loops to rot plus range, so the swing is centered on rot.
+   // Starts at rot minus range and loops through 2 * range, so the swing is centered on rot.
    transform.localRotation = Quaternion.Euler(0,0,rot - range);
   } else {
    transform.rotation = Quaternion.Euler(0,0,rot - range);
   }
   
-  tweener.RotateToLoop(Quaternion.Euler(0,0,rot + range),time,ease,-1);
+  tweener.RotateToLoop(transform.rotation * Quaternion.Euler(0,0,range * 2),time,ease,-1);
  }
 }

@@ -80,6 +80,7 @@ public class EffectTests
 		Scene.Build(() =>
 		{
 			moon = Level.Add<Moon>(Thing("Moon", new Vector3(0, 10, 0)));
+			moon.transform.parent = Level.Obj("Sky", new Vector3(0, 100, 0)).transform;
 			moon.myLight = Level.Add<Light>(new GameObject("MoonLight"));
 		});
 		RenderSettings.ambientLight = new Color(1, 1, 1);
@@ -98,6 +99,8 @@ public class EffectTests
 		Assert.Equal(1, RenderSettings.ambientLight.r, 2);
 		Assert.False(moon.myLight.enabled);
 		Assert.Equal(MoonState.Idle, moon.currentState);
+		Host.Run(2);
+		Assert.Equal(60, moon.transform.position.y, 1);
 	}
 
 	[Fact]
@@ -203,7 +206,8 @@ public class EffectTests
 			Level.Add<LerpFOV>(cam);
 			clip = Level.Obj("Clipped", new Vector3(10, -10, 10));
 			ClipPositionToBoxCollider clipper = Level.Add<ClipPositionToBoxCollider>(clip);
-			clipper.boxCollider = Level.Add<BoxCollider>(new GameObject("Area"));
+			clipper.boxCollider = Level.Add<BoxCollider>(Level.Obj("Area", new Vector3(1, 0, 0)));
+			clipper.boxCollider.transform.localScale = new Vector3(2, 1, 1);
 			clipper.boxCollider.size = new Vector3(4, 2, 6);
 			dof = Level.Obj("Dof", new Vector3(0, 7, 7));
 			TrackAxisDOF snap = Level.Add<TrackAxisDOF>(dof);
@@ -224,11 +228,11 @@ public class EffectTests
 		Assert.Equal(55, cam.camera.fieldOfView, 0);
 		Host.Run(0.3f);
 		Assert.Equal(50, cam.camera.fieldOfView);
-		Assert.Equal(new Vector3(2, -1, 10), clip.transform.position);
+		Assert.Equal(new Vector3(5, -1, 10), clip.transform.position);
 		((ClipPositionToBoxCollider)clip.GetComponent(typeof(ClipPositionToBoxCollider))).useZ = true;
 		clip.transform.position = new Vector3(-10, -10, 10);
 		Host.Step(1f / 60);
-		Assert.Equal(new Vector3(-2, -10, 3), clip.transform.position);
+		Assert.Equal(new Vector3(-3, -10, 3), clip.transform.position);
 		Assert.Equal(new Vector3(5, 7, 7), dof.transform.position);
 		Assert.Equal(30, billboard.transform.rotation.eulerAngles.z, 2);
 		Assert.Null(billboard.GetComponent(typeof(CameraFacingBillboard)));
@@ -372,6 +376,8 @@ public class EffectTests
 			wiggle = Thing("Wiggle", Vector3.zero);
 			Level.Add<Wiggle>(wiggle).range = 2;
 			wobble = Thing("Wobble", Vector3.zero);
+			wobble.transform.parent = Level.Obj("Pivot", Vector3.zero).transform;
+			wobble.transform.parent.rotation = Quaternion.Euler(0, 0, 40);
 			Level.Add<Wobble>(wobble).range = 10;
 			boing = Thing("Boing", Vector3.zero);
 			Level.Add<Boing>(boing);
@@ -394,10 +400,10 @@ public class EffectTests
 		Host.Step(1f / 60);
 		Assert.Equal(6, drop.transform.position.y, 2);
 		Assert.Equal(-2, wiggle.transform.localPosition.y, 2);
-		Assert.Equal(350, wobble.transform.rotation.eulerAngles.z, 1);
+		Assert.Equal(30, wobble.transform.rotation.eulerAngles.z, 1);
 		Host.Run(1);
 		Assert.Equal(2, wiggle.transform.localPosition.y, 2);
-		Assert.Equal(10, wobble.transform.rotation.eulerAngles.z, 1);
+		Assert.Equal(50, wobble.transform.rotation.eulerAngles.z, 1);
 		Assert.Equal(1, drift.transform.position.y, 1);
 		Assert.InRange(spin.transform.rotation.eulerAngles.z, 29.5f, 31);
 		Assert.Equal(0, roll.transform.rotation.eulerAngles.z);

@@ -87,7 +87,6 @@ public class FlowTests
 		{
 			Level.Obj("Main Camera", new Vector3(0, 0, -10), typeof(Camera)).tag = "MainCamera";
 			Level.Box(Level.Obj("Login Button", Vector3.zero), Vector3.one, false);
-			HelpBox(Vector3.zero);
 			Level.Add<FlowAttractScreen>(new GameObject("Flow")).fader = Fader("Fader");
 		});
 		Host.Run(2.1f);
@@ -166,9 +165,9 @@ public class FlowTests
 			go.sceneToLoad = "Cave2";
 		});
 		Scene.Press("Jump");
-		Host.Run(1);
-		Assert.Equal(1, fader.renderer.material.color.a, 3);
-		Host.Run(1);
+		Host.Run(0.9f);
+		Assert.Equal(0.9f, fader.renderer.material.color.a, 1);
+		Host.Run(0.2f);
 		Assert.Equal("Cave2", Application.loadedLevelName);
 
 		Scene.Build(() =>
@@ -282,6 +281,7 @@ public class FlowTests
 		Assert.Equal("NEW", PlayerPrefs.GetString("Score2:id"));
 		PlayerData.Reset();
 		Assert.Equal(0, table.GetHighscoreRank());
+		Assert.Equal(300, table.highscores[2].score);
 		RankText rank = Level.Add<RankText>(Level.Obj("Rank", Vector3.zero, typeof(TextMesh)));
 		rank.highscores = table;
 		Host.Step(1f / 60);

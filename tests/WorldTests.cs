@@ -86,6 +86,9 @@ public class WorldTests
 		Global.instance.muteSound = true;
 		Host.Step(1f / 60);
 		Assert.Equal(0, GameSounds.instance.backgroundLoop.volume);
+		Global.instance.muteSound = false;
+		Host.Step(1f / 60);
+		Assert.Equal(1, GameSounds.instance.backgroundLoop.volume);
 	}
 
 	[Fact]
@@ -109,6 +112,9 @@ public class WorldTests
 		Host.Run(1.1f);
 		Assert.Equal(0, tracks.tracks[1].volume);
 		Assert.Equal(1, tracks.tracks[2].volume);
+		tracks.Play("Quiet");
+		Assert.Equal(1, tracks.tracks[0].volume);
+		Assert.Equal(0, tracks.tracks[2].volume);
 		Assert.Throws<Exception>(() => tracks.Play("Missing", 1));
 	}
 
@@ -140,6 +146,16 @@ public class WorldTests
 		Scene.Walk(-1, 1.5f);
 		Assert.Equal(5, mover.transform.position.y, 3);
 		Assert.Equal(0, mover.activations);
+		mover.moves = new[] { mover.moves[0], new MoveToData { moveTo = new Vector3(0, 3, 0), rotateTo = new Vector3(0, 0, 90), time = 0.5f } };
+		mover.Activate();
+		Host.Run(0.6f);
+		mover.Activate();
+		Host.Run(0.6f);
+		Assert.Equal(90, mover.transform.rotation.eulerAngles.z, 1);
+		mover.Deactivate();
+		mover.Deactivate();
+		Assert.Equal(5, mover.transform.position.y, 3);
+		Assert.Equal(0, mover.transform.rotation.eulerAngles.z, 1);
 	}
 
 	[Fact]
