@@ -25,22 +25,20 @@ public class ClipPositionToBoxCollider : MonoBehaviour
 		/// </summary>
 		public void LateUpdate ()
 		{
-				// Takes the collider's center and size into world space first. Example: center
-				// (0,0,0) and size (4,2,2) on an unscaled object at the origin give x in [-2,2]
-				// and y in [-1,1].
-				Vector3 center = boxCollider.transform.position + Vector3.Scale (boxCollider.center, boxCollider.transform.lossyScale);
-				Vector3 size = Vector3.Scale (boxCollider.size, boxCollider.transform.lossyScale);
-				float min_x = center.x - size.x / 2;
-				float max_x = center.x + size.x / 2;
+				// Uses the collider's world-space bounds. Example: center (0,0,0) and size (4,2,2)
+				// on an unscaled object at the origin give x in [-2,2] and y in [-1,1].
+				Bounds bounds = boxCollider.bounds;
+				float min_x = bounds.min.x;
+				float max_x = bounds.max.x;
 				float min_y = 0;
 				float max_y = 0;
 				
 				if (!useZ) {
-						min_y = center.y - size.y / 2;
-						max_y = center.y + size.y / 2;
+						min_y = bounds.min.y;
+						max_y = bounds.max.y;
 				} else {
-						min_y = center.z - size.z / 2;
-						max_y = center.z + size.z / 2;
+						min_y = bounds.min.z;
+						max_y = bounds.max.z;
 				}
 		
 				if (this.transform.position.x < min_x) {

@@ -193,6 +193,11 @@ namespace UnityEngine
 		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
+	public struct Bounds
+	{
+		public Vector3 min, max;
+	}
+
 	public struct Rect
 	{
 		public float x, y, width, height;

@@ -11,6 +11,7 @@ namespace UnityEngine
 		public bool isTrigger;
 		public bool enabled = true;
 		public Rigidbody attachedRigidbody { get { return rigidbody; } }
+		public Bounds bounds { get { Bounds b; Box(transform.position, out b.min, out b.max); return b; } }
 		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 		internal virtual Vector3 LocalSize { get { return Vector3.one; } }
 
