@@ -20,8 +20,6 @@ public class ClockBoss : MonoBehaviour {
 	bool started = false;
 
 	public void Start () {
-		ClockBoss obj = this;
-
 		GameObject tempObj=null;
 
 		// Needs these exact scene paths; a missing object throws here.
@@ -37,12 +35,10 @@ public class ClockBoss : MonoBehaviour {
 		tempObj = GameObject.Find("Clock Monster/GearPanel2");
 		gearPanel2 = (Tweener)tempObj.GetComponent(typeof(Tweener));
 
-		obj.CloseMouth();
+		CloseMouth();
 	}
 	
 	public void Update () {
-		ClockBoss obj = this;
-
 		//wait until started
 		if(!started) return;
 
@@ -51,9 +47,9 @@ public class ClockBoss : MonoBehaviour {
 		{
 			mouthTimeStamp = Time.time;
 			if(mouthOpen)
-				obj.CloseMouth();
+				CloseMouth();
 			else
-				obj.OpenMouth();
+				OpenMouth();
 		}
 	}
 	

@@ -99,7 +99,6 @@ public class FloatInterpolator
 
 		public void Update ()
 		{
-				FloatInterpolator fLoatInterpolator = this;
 				if (this.vt > 0f) {
 						// Progress rises by deltaTime / duration each frame. Example: a 2-second
 						// move gains 0.025 on a 0.05 s frame.
@@ -110,13 +109,13 @@ public class FloatInterpolator
 						this.vv = (this.v2 - this.v1) * Interpolation.Lerp (this.vp, this.ve) + this.v1;
 						if (this.vp >= 1f) {
 								if (this.vl > 0) {
-										this.vl = checked(this.vl - 1);
+										this.vl--;
 										// The new target is the old start, so looping plays back
 										// and forth between the two values.
-										fLoatInterpolator.MoveToLoop (this.v1, this.vt, this.ve, this.vl);
+										this.MoveToLoop (this.v1, this.vt, this.ve, this.vl);
 								} else {
 										if (this.vl == -1) {
-												fLoatInterpolator.MoveToLoop (this.v1, this.vt, this.ve, this.vl);
+												this.MoveToLoop (this.v1, this.vt, this.ve, this.vl);
 										} else {
 												this.vp = 0f;
 												this.vt = 0f;

@@ -24,12 +24,11 @@ public class FromToAlpha : MonoBehaviour
 
 		public FromToAlpha ()
 		{
-				float num = 0f;
 				this.from = 0f;
 				this.to = 1f;
 				this.useTime = 1f;
 				this.ease = Ease.InOutSin;
-				this.loops = checked((int)num);
+				this.loops = 0;
 				this.initImmediate = false;
 				this.introDelay = 0f;
 		}

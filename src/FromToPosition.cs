@@ -30,11 +30,10 @@ public class FromToPosition : MonoBehaviour
 
 		public FromToPosition ()
 		{
-				float num = 0f;
 				this.time = 1f;
 				this.ease = Ease.None;
 				this.axis = Axis.XYZ;
-				this.loops = checked((int)num);
+				this.loops = 0;
 				this.initImmediate = false;
 				this.introDelay = 0f;
 		}

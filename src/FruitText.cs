@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -27,22 +26,18 @@ public class FruitText : MonoBehaviour
 
     public void Start()
     {
-        FruitText self = this;
-
         Messenger mess = Messenger.instance;
 
         // Subscribes to the "player" channel so _PlayerCollectFruit is called on each fruit
         // pickup.
-        mess.Listen("player", self);
+        mess.Listen("player", this);
         // Shows the current count at start rather than waiting for the first pickup.
-        self.RefreshText();
+        RefreshText();
     }
 
     public void _PlayerCollectFruit(MessagePlayerCollectFruit msg)
     {
-        FruitText self = this;
-
-        self.RefreshText();
+        RefreshText();
     }
 
     public void RefreshText()

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 
@@ -26,7 +25,7 @@ public class FruitTextTotal : MonoBehaviour
         int total = 0;
         // The key is "collect-" plus the lowercased fruit name, e.g. "collect-apple"; a missing
         // entry leaves the total at 0.
-        if (ScoreKeeper.instance.scoresGame.byTypeAndVariant["collect-" + fruit.ToString().ToLower()] != null) total = (RuntimeServices.UnboxInt32(ScoreKeeper.instance.scoresGame.byTypeAndVariant["collect-" + fruit.ToString().ToLower()]));
+        if (ScoreKeeper.instance.scoresGame.byTypeAndVariant["collect-" + fruit.ToString().ToLower()] != null) total = (int)ScoreKeeper.instance.scoresGame.byTypeAndVariant["collect-" + fruit.ToString().ToLower()];
         textMesh.text = pre + total + post;
     }
 

@@ -17,10 +17,8 @@ public class HighscoreNameEntryTrigger : MonoBehaviour
 
     public void Update()
     {
-        HighscoreNameEntryTrigger self = this;
-
         // triggered guards against starting GoOut again on later frames.
-        if (last.done && !triggered) StartCoroutine_Auto(self.GoOut());
+        if (last.done && !triggered) StartCoroutine_Auto(GoOut());
     }
 
     public IEnumerator GoOut()

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 
@@ -78,9 +77,7 @@ public class Highscores : MonoBehaviour
 
     public void AddNewHighscore(object idb)
     {
-        Highscores self = this;
-
-        string id = (string)RuntimeServices.Coerce(idb, typeof(string));
+        string id = (string)idb;
 
         newHighscore.score = PlayerData.GetScore();
         newHighscore.id = id;
@@ -110,7 +107,7 @@ public class Highscores : MonoBehaviour
         {
             Debug.Log("#" + (i + 1) + ": " + highscores[i].id + " : " + highscores[i].score);
         }
-        self.SaveHighscores();
+        SaveHighscores();
     }
 
     public void FillHighscores(bool forceIt)

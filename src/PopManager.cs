@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript;
 
 [System.Serializable]
 public class PopManager {

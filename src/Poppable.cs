@@ -54,7 +54,6 @@ public class Poppable : MonoBehaviour
 	/// </summary>
 	private int multiPopTriggerCounter = 0; // counts number of pops the player has done on this object
 	
-	[Boo.Lang.DuckTyped]
 	public bool IsPopping(){ return ((Tweener)GetComponent( typeof(Tweener) )).IsMoving();}
 	
 	public void Die()

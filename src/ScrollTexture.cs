@@ -21,8 +21,7 @@ public class ScrollTexture : MonoBehaviour
 		{
 				// Offset comes from total elapsed time, not accumulated per frame. Example:
 				// Time.time 4 with speed 0.5 and offset (1,0) gives (2,0).
-				float num = Time.time * this.scrollSpeed;
-				this.renderer.material.mainTextureOffset = this.offset * num;
+				this.renderer.material.mainTextureOffset = this.offset * (Time.time * this.scrollSpeed);
 		}
 
 		public void Main ()

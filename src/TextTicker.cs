@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System.Collections;
 using UnityEngine;
 
@@ -68,7 +67,7 @@ public class TextTicker : MonoBehaviour
         float alphaEventOffset = 1f / (maximumEvents - eventsBeforeFade + 1);
         for (int i = 0; i < events.Count; i++)
         {
-            TextEvent @event = (TextEvent)RuntimeServices.Coerce(events[i], typeof(TextEvent));
+            TextEvent @event = (TextEvent)events[i];
             // Rows at or past maximumEvents get a cap of zero or less and fade out; the list
             // itself is never trimmed here.
             if (i < eventsBeforeFade) @event.maximumAlpha = 1f; else @event.maximumAlpha = alphaEventOffset * (maximumEvents - i);
@@ -81,22 +80,18 @@ public class TextTicker : MonoBehaviour
 
     public void Add(string text)
     {
-        TextTicker self = this;
-
-        self.NewTextEvent(text);
+        NewTextEvent(text);
     }
 
     public void NewTextEvent(string text)
     {
-        TextTicker self = this;
-
         if (!isEnabled) return;
         TextEvent newEvent = (TextEvent)Object.Instantiate(textEventPrefab, transform.root.position + startPosition, Quaternion.identity);
         newEvent.textMesh.text = text;
         // Inserted at the front, so every older event moves down a row when the layout is
         // refreshed.
         events.Insert(0, newEvent);
-        self.UpdateEvents();
+        UpdateEvents();
     }
 
     public void EventDied(TextEvent @event)

@@ -50,11 +50,10 @@ public class Tweener : MonoBehaviour
 
 		public Tweener ()
 		{
-				float num = 0f;
 				this.qp = 0f;
 				this.qt = 0f;
 				this.qe = Ease.None;
-				this.ql = checked((int)num);
+				this.ql = 0;
 				this.vp = 0f;
 				this.vt = 0f;
 				this.ve = Ease.None;
@@ -194,16 +193,13 @@ public class Tweener : MonoBehaviour
 
 		public void Update ()
 		{
-				Tweener tweener = this;
-				bool flag = false;
 				// Moving state is taken before Update so the final alpha is still written on the
 				// frame the fade ends.
-				flag = this.alpha.IsMoving ();
+				bool wasMoving = this.alpha.IsMoving ();
 				this.alpha.Update ();
-				if (flag || this.alpha.IsMoving ()) {
-						float num = this.alpha.GetValue ();
+				if (wasMoving || this.alpha.IsMoving ()) {
 						Color value = this.renderer.material.color;
-						value.a = num;
+						value.a = this.alpha.GetValue ();
 						this.renderer.material.color = value;
 				}
 				if (this.qt > 0f) {
@@ -215,14 +211,14 @@ public class Tweener : MonoBehaviour
 						this.transformC.rotation = Quaternion.Slerp (this.q1, this.q2, Interpolation.Lerp (this.qp, this.qe));
 						if (this.qp >= 1f) {
 								if (this.ql > 0) {
-										this.ql = checked(this.ql - 1);
+										this.ql--;
 										// Restarts toward the old start rotation. The start is
 										// re-read from the transform, so this plays back and
 										// forth.
-										tweener.RotateToLoop (this.q1, this.qt, this.qe, this.ql);
+										this.RotateToLoop (this.q1, this.qt, this.qe, this.ql);
 								} else {
 										if (this.ql == -1) {
-												tweener.RotateToLoop (this.q1, this.qt, this.qe, this.ql);
+												this.RotateToLoop (this.q1, this.qt, this.qe, this.ql);
 										} else {
 												this.qp = 0f;
 												this.qt = 0f;
@@ -328,13 +324,13 @@ public class Tweener : MonoBehaviour
 						}
 						if (this.vp >= 1f) {
 								if (this.vl > 0) {
-										this.vl = checked(this.vl - 1);
+										this.vl--;
 										// v1 becomes the target and the current position becomes
 										// the start, so looping plays back and forth.
-										tweener.MoveToLoop (this.v1, this.vt, this.ve, this.vl);
+										this.MoveToLoop (this.v1, this.vt, this.ve, this.vl);
 								} else {
 										if (this.vl == -1) {
-												tweener.MoveToLoop (this.v1, this.vt, this.ve, this.vl);
+												this.MoveToLoop (this.v1, this.vt, this.ve, this.vl);
 										} else {
 												this.vp = 0f;
 												this.vt = 0f;

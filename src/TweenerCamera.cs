@@ -18,9 +18,9 @@ public class TweenerCamera : MonoBehaviour
 
 		public void Update ()
 		{
-				bool flag = this.fov.IsMoving ();
+				bool wasMoving = this.fov.IsMoving ();
 				this.fov.Update ();
-				if (flag || this.fov.IsMoving ()) {
+				if (wasMoving || this.fov.IsMoving ()) {
 						this.camera.fieldOfView = this.fov.GetValue ();
 				}
 		}
