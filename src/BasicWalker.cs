@@ -177,7 +177,7 @@ public class BasicWalker : MonoBehaviour {
 		float ray_FrontDist = 0;
 		// The wall probe reaches three quarters of the sprite's width ahead.
 		float ray_FrontLen = Mathf.Abs(transform.localScale.x)*0.75f;
-		float ray_Sign = 1*-1;
+		float ray_Sign = -1;
 		
 		GameObject collObject = null;
 

@@ -16,11 +16,11 @@ public class Boing : MonoBehaviour {
  
  public void Update() { 
   timer += Time.deltaTime*theSpeed;
-  float newScale = startScale.x + Mathf.Sin(timer) * scaleOff.x;Vector3 tmpScale105 = transform.localScale;
-tmpScale105.x = newScale;
-transform.localScale = tmpScale105;
-  newScale = startScale.y + Mathf.Sin(timer*-1) * scaleOff.y;Vector3 tmpScale106 = transform.localScale;
-tmpScale106.y = newScale;
-transform.localScale = tmpScale106;
+  float newScale = startScale.x + Mathf.Sin(timer) * scaleOff.x;Vector3 scale = transform.localScale;
+scale.x = newScale;
+transform.localScale = scale;
+  newScale = startScale.y + Mathf.Sin(timer*-1) * scaleOff.y;scale = transform.localScale;
+scale.y = newScale;
+transform.localScale = scale;
  }
 }

@@ -22,9 +22,9 @@ public class CheckPoint : MonoBehaviour {
    flag.isLocal = true;
    flag.axis = Axis.Y;
    // Lowers the flag so the raise animation has room to play.
-   Vector3 tmpPos1610 = flag.transform.localPosition;
-tmpPos1610.y = -1.4f;
-flag.transform.localPosition = tmpPos1610;
+   Vector3 flagPos = flag.transform.localPosition;
+flagPos.y = -1.4f;
+flag.transform.localPosition = flagPos;
   }
  }
  

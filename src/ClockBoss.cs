@@ -63,14 +63,14 @@ public class ClockBoss : MonoBehaviour {
 		// Opening moves each piece 1.25 units apart over 1 second; closing reverses it in 0.5, so
 		// alternating calls return them to place.
 		mouthPiece1.MoveTo(mouthPiece1.transform.position+new Vector3(0, 1.25f, 0), 1, Ease.None);
-		mouthPiece2.MoveTo(mouthPiece2.transform.position+new Vector3(0, 1.25f*-1, 0), 1, Ease.None);
+		mouthPiece2.MoveTo(mouthPiece2.transform.position+new Vector3(0, -1.25f, 0), 1, Ease.None);
 
 		mouthOpen = true;
 	}
 	
 	public void CloseMouth () {
 		
-		mouthPiece1.MoveTo(mouthPiece1.transform.position+new Vector3(0, 1.25f*-1, 0), 0.5f, Ease.None);
+		mouthPiece1.MoveTo(mouthPiece1.transform.position+new Vector3(0, -1.25f, 0), 0.5f, Ease.None);
 		mouthPiece2.MoveTo(mouthPiece2.transform.position+new Vector3(0, 1.25f, 0), 0.5f, Ease.None);
 
 		mouthOpen = false;

@@ -14,7 +14,7 @@ public class ComboDisplay : MonoBehaviour {
 		TextMesh textMesh = (TextMesh)GetComponent(typeof(TextMesh));
 
 		// Shows the combo count only once; later changes are not displayed.
-		textMesh.text = (string)(string.Empty+((ScoreCombo)ScoreKeeper.instance.GetCombo(comboName)).currentCombo);
+		textMesh.text = string.Empty+((ScoreCombo)ScoreKeeper.instance.GetCombo(comboName)).currentCombo;
 		cacheCollectTime = ((ScoreCombo)ScoreKeeper.instance.GetCombo(comboName)).currentTime;
 	}
 	

@@ -55,15 +55,15 @@ public class ComboText : MonoBehaviour {
 		
 		// fade out as the combo time runs out
 		float alpha = Mathf.Lerp(0,1,Mathf.Clamp01(combo.currentTime));
-		Color caaacheeColor = renderer.material.color;
-		caaacheeColor.a = alpha;
-		renderer.material.color = caaacheeColor;
+		Color textColor = renderer.material.color;
+		textColor.a = alpha;
+		renderer.material.color = textColor;
 		
 		
 		alpha = Mathf.Lerp(0,1,Mathf.Clamp01(combo.currentTime));
-		Color caaacheeColor2 = iconRenderer.material.color;
-		caaacheeColor2.a = alpha;
-		iconRenderer.material.color = caaacheeColor2;
+		Color iconColor = iconRenderer.material.color;
+		iconColor.a = alpha;
+		iconRenderer.material.color = iconColor;
 
 		// update scales
 		bounceAmount -= Time.deltaTime;

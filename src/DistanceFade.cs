@@ -11,9 +11,9 @@ public class DistanceFade : MonoBehaviour {
 	public float bgFar = 15;
 	
 	public float fgFar = 0;
-	public float fgClose = 8 * -1;
+	public float fgClose = -8;
 	
-	public float customValue = 1 * -1; //supply a custom value for all rgb channels to make items fade all away
+	public float customValue = -1; //supply a custom value for all rgb channels to make items fade all away
 	public float customAlpha = -1; //set alpha manually
 	
 	private bool ignoreBlack = true; //don't set black objects to grey -- lazy way to avoid issues with dissapearing objects when changing shaders for example

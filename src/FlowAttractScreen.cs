@@ -39,7 +39,7 @@ public class FlowAttractScreen : MonoBehaviour {
 		// While a demo is being recorded, the help prompt is not shown.
 		if (!PlayerData.recordDemo) {
 			HelpBox helpBox = (HelpBox) GameObject.FindWithTag("HelpBox")?.GetComponent(typeof(HelpBox));
-			if ((bool) helpBox) {
+			if (helpBox) {
 				helpBox.PopUp("Click To Continue...", true, buttonMaterial);
 			}
 		}
@@ -54,7 +54,7 @@ public class FlowAttractScreen : MonoBehaviour {
 		PlayerData.playingFromBeginning = true;
 		state = FlowAttractScreenState.Out;
 		HelpBox helpBox = (HelpBox) GameObject.FindWithTag("HelpBox")?.GetComponent(typeof(HelpBox));
-		if ((bool) helpBox) {
+		if (helpBox) {
 			helpBox.Hide();
 		}
 		new MessageMusicFadeOut(2.0f);

@@ -93,7 +93,7 @@ public class HighscoreNameEntry : MonoBehaviour
         }
         else if (canInput)
         {
-            if (Input.GetAxisRaw("Vertical") < 0.5f * -1)
+            if (Input.GetAxisRaw("Vertical") < -0.5f)
             {
                 index--;
                 // Clamps at A and Z instead of wrapping.

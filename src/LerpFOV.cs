@@ -14,7 +14,7 @@ public class LerpFOV : MonoBehaviour {
 	/// Starts from the current field of view, so a new call mid-ease continues smoothly from
 	/// wherever it is.
 	/// </summary>
-	public void dz(float fovTo, float timePeriod, Ease ease){
+	public void Lerp(float fovTo, float timePeriod, Ease ease){
 		fovStart = Camera.main.fieldOfView;
 		fovTarget = fovTo;
 		fovTime = timePeriod;

@@ -20,7 +20,7 @@ public class MapPellaliaHead : MonoBehaviour {
 		if (PlayerData.nextMapLocation == MapLocation.Beach1) {
 			PlayerData.Reset();
 			MapLocationNode startNode = GetMapLocationNode(PlayerData.mapLocation);
-			if ((bool) startNode) {
+			if (startNode) {
 				transform.position = startNode.transform.position;
 			}
 		}
@@ -37,16 +37,16 @@ public class MapPellaliaHead : MonoBehaviour {
 		} else {
 			MapLocationNode mapLocationNode = GetMapLocationNode(PlayerData.mapLocation);
 			MapLocationRoute route = null;
-			if ((bool) mapLocationNode) {
+			if (mapLocationNode) {
 				route = GetMapLocationRouteFromNode(mapLocationNode, PlayerData.nextMapLocation);
 			}
 			// A route is used only when it has at least one node; otherwise the head moves
 			// straight to the target in 1 second.
-			if ((bool) mapLocationNode && route != null && (route.nodes).Length > 0) {
-				Debug.Log("following route of length: " + (route.nodes).Length);
+			if (mapLocationNode && route != null && route.nodes.Length > 0) {
+				Debug.Log("following route of length: " + route.nodes.Length);
 				float moveTime = 0.0f;
 				float speed = 3f;
-				for (int i = 0; i < (route.nodes).Length; i++) {
+				for (int i = 0; i < route.nodes.Length; i++) {
 					// Each leg's wait is the time MoveToBySpeed returns at speed 3, so legs run
 					// one after another rather than overlapping.
 					moveTime = tweener.MoveToBySpeed((route.nodes[i]).transform.position, speed);

@@ -13,7 +13,7 @@ public class Moon : MonoBehaviour {
 	public Light		myLight;
 	
 	// Bob
-	private float	bobAmount = 5 * -1;
+	private float	bobAmount = -5;
 	private float	bobTime = 2;
 	private Ease	bobEase = Ease.InOutSin;
 	
@@ -23,7 +23,7 @@ public class Moon : MonoBehaviour {
 	/// <summary>
 	/// A negative value means no ambient fade is running; Update only blends while it is 0 or more.
 	/// </summary>
-	private float	ambPerc = 1 * -1;
+	private float	ambPerc = -1;
 	private Ease	ambEase = Ease.InSin;
 	private float	ambTime = 1;
 	
@@ -114,7 +114,7 @@ public class Moon : MonoBehaviour {
 			ambient.b = ambStart.b + ((ambEnd.b - ambStart.b) * Interpolation.Lerp (ambPerc, ambEase));
 			RenderSettings.ambientLight = ambient;
 			if (ambPerc >= 1) {
-				ambPerc = 1 * -1;
+				ambPerc = -1;
 				// After the intro fade to white, the light is turned off and the moon returns to
 				// idle.
 				if (currentState == MoonState.FlyInBoatIntro) {

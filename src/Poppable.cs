@@ -19,7 +19,7 @@ public class Poppable : MonoBehaviour
 	/// </summary>
 	private float zBG = 1.5f;
 	private float zMG = 0.0f;
-	private float zFG = 1.5f*-1;
+	private float zFG = -1.5f;
 	
 	public PopLayer inPopLayer = PopLayer.BG;
 	public PopLayer outPopLayer = PopLayer.MG;

@@ -25,7 +25,7 @@ public class TrackAxis : MonoBehaviour
 				
 				
 				// A target that is unassigned or destroyed tests false, so the camera stays put.
-				if ((bool)target) {
+				if (target) {
 							Vector3 velPos = new Vector3 (0f, 0f, 0f) ;
 							// A target tagged Player must carry PlatformerController for its x
 							// velocity to be read.

@@ -218,7 +218,7 @@ public class EffectTests
 			Level.Add<LookAt>(looker).target = snap.target;
 		});
 		Assert.Equal(60, ((TweenerCamera)cam.GetComponent(typeof(TweenerCamera))).fov.GetValue());
-		((LerpFOV)cam.GetComponent(typeof(LerpFOV))).dz(30, 1, Ease.None);
+		((LerpFOV)cam.GetComponent(typeof(LerpFOV))).Lerp(30, 1, Ease.None);
 		Host.Run(0.5f);
 		Assert.Equal(45, cam.camera.fieldOfView, 0);
 		Host.Run(0.6f);
