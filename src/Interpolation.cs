@@ -17,64 +17,61 @@ public class Interpolation
 				float c = 1f;
 				float d = 1f;
 				float p = 0.3f;
-				float num = 0f;
-				int num2 = 0;
-				float num3 = t / d;
-				float num4 = t;
-				Ease ease2 = ease;
+				float shift = 0f;
+				int amplitude = 0;
+				float scaledT = t / d;
+				float result = t;
 				// Example: t=0.5 gives 0.25.
-				if (ease2 == Ease.InQuad) {
-						num4 = c * num3 * num3 + (float)b;
+				if (ease == Ease.InQuad) {
+						result = c * scaledT * scaledT + b;
 				} else {
 						// Example: t=0.5 gives 0.75.
-						if (ease2 == Ease.OutQuad) {
-								num4 = c * -1f * num3 * (t - 2f) + (float)b;
+						if (ease == Ease.OutQuad) {
+								result = c * -1f * scaledT * (t - 2f) + b;
 						} else {
-								if (ease2 == Ease.InOutQuad) {
-										num3 = t / (d / 2f);
-										if ((double)num3 < 1.0) {
-												return c / 2f * (num3 * num3) + (float)b;
+								if (ease == Ease.InOutQuad) {
+										scaledT = t / (d / 2f);
+										if (scaledT < 1f) {
+												return c / 2f * (scaledT * scaledT) + b;
 										}
-										float num5 = c * -1f / 2f;
-										float num6 = num3 - 1f;
-										num3 = num6;
-										num4 = num5 * (num6 * (num3 - 2f) - 1f) + (float)b;
+																														scaledT -= 1f;
+										result = c * -1f / 2f * (scaledT * (scaledT - 2f) - 1f) + b;
 								} else {
 										// Quarter cosine. Example: t=0.5 gives about 0.293.
-										if (ease2 == Ease.InSin) {
-												num4 = c * -1f * Mathf.Cos (t / d * 1.57079637f) + c + (float)b;
+										if (ease == Ease.InSin) {
+												result = c * -1f * Mathf.Cos (t / d * (Mathf.PI / 2f)) + c + b;
 										} else {
-												if (ease2 == Ease.OutSin) {
-														num4 = c * Mathf.Sin (t / d * 1.57079637f) + (float)b;
+												if (ease == Ease.OutSin) {
+														result = c * Mathf.Sin (t / d * (Mathf.PI / 2f)) + b;
 												} else {
 														// Half cosine, symmetric around the middle. Example:
 														// t=0.5 gives 0.5.
-														if (ease2 == Ease.InOutSin) {
-																num4 = c * -1f / 2f * (Mathf.Cos (3.14159274f * t / d) - 1f) + (float)b;
+														if (ease == Ease.InOutSin) {
+																result = c * -1f / 2f * (Mathf.Cos (Mathf.PI * t / d) - 1f) + b;
 														} else {
-																if (ease2 == Ease.InBounce) {
+																if (ease == Ease.InBounce) {
 																		// Mirror of OutBounce: the value at t equals 1 minus
 																		// OutBounce at 1-t.
-																		num4 = c - Interpolation.Lerp (1f - t, Ease.OutBounce) + (float)b;
+																		result = c - Interpolation.Lerp (1f - t, Ease.OutBounce) + b;
 																} else {
 																		// Four parabola segments, each ending higher than
 																		// the one before. At t=1 the last segment gives
 																		// 7.5625*0.04545456² + 0.984375 = 1.0.
-																		if (ease2 == Ease.OutBounce) {
+																		if (ease == Ease.OutBounce) {
 																				t /= d;
-																				if ((double)t < 0.363636374473572) {
-																						num4 = c * (7.5625f * t * t) + (float)b;
+																				if (t < 0.363636374473572) {
+																						result = c * (7.5625f * t * t) + b;
 																				} else {
-																						if ((double)t < 0.727272748947144) {
+																						if (t < 0.727272748947144) {
 																								t -= 0.545454561710358f;
-																								num4 = c * (7.5625f * t * t + 0.75f) + (float)b;
+																								result = c * (7.5625f * t * t + 0.75f) + b;
 																						} else {
-																								if ((double)t < 0.90909093618393) {
+																								if (t < 0.90909093618393) {
 																										t -= 0.8181818f;
-																										num4 = c * (7.5625f * t * t + 0.9375f) + (float)b;
+																										result = c * (7.5625f * t * t + 0.9375f) + b;
 																								} else {
 																										t -= 0.95454544f;
-																										num4 = c * (7.5625f * t * t + 0.984375f) + (float)b;
+																										result = c * (7.5625f * t * t + 0.984375f) + b;
 																								}
 																						}
 																				}
@@ -82,152 +79,152 @@ public class Interpolation
 																				// The first half is InBounce run at double speed and
 																				// scaled by half. The second half is OutBounce, also
 																				// scaled by half and raised by 0.5.
-																				if (ease2 == Ease.InOutBounce) {
-																						if ((double)t < (double)(d / 2f)) {
-																								num4 = Interpolation.Lerp (t * 2f, Ease.InBounce) * 0.5f + (float)b;
+																				if (ease == Ease.InOutBounce) {
+																						if (t < d / 2f) {
+																								result = Interpolation.Lerp (t * 2f, Ease.InBounce) * 0.5f + b;
 																						} else {
-																								num4 = Interpolation.Lerp (t * 2f - d, Ease.OutBounce) * 0.5f + c * 0.5f + (float)b;
+																								result = Interpolation.Lerp (t * 2f - d, Ease.OutBounce) * 0.5f + c * 0.5f + b;
 																						}
 																				} else {
 																						// Example: t=0.5 gives 1 - sqrt(0.75), about 0.134.
-																						if (ease2 == Ease.InCirc) {
+																						if (ease == Ease.InCirc) {
 																								t /= d;
-																								num4 = c * -1f * (Mathf.Sqrt (1f - t * t) - 1f) + (float)b;
+																								result = c * -1f * (Mathf.Sqrt (1f - t * t) - 1f) + b;
 																						} else {
 																								// Example: t=0.5 becomes -0.5, which gives
 																								// sqrt(0.75), about 0.866.
-																								if (ease2 == Ease.OutCirc) {
+																								if (ease == Ease.OutCirc) {
 																										t = t / d - 1f;
-																										num4 = c * Mathf.Sqrt (1f - t * t) + (float)b;
+																										result = c * Mathf.Sqrt (1f - t * t) + b;
 																								} else {
-																										if (ease2 == Ease.InOutCirc) {
+																										if (ease == Ease.InOutCirc) {
 																												t /= d / 2f;
-																												if ((double)t < 1.0) {
-																														num4 = c * -1f / 2f * (Mathf.Sqrt (1f - t * t) - 1f) + (float)b;
+																												if (t < 1f) {
+																														result = c * -1f / 2f * (Mathf.Sqrt (1f - t * t) - 1f) + b;
 																												} else {
 																														t -= 2f;
-																														num4 = c / 2f * (Mathf.Sqrt (1f - t * t) + 1f) + (float)b;
+																														result = c / 2f * (Mathf.Sqrt (1f - t * t) + 1f) + b;
 																												}
 																										} else {
-																												if (ease2 == Ease.InExpo) {
+																												if (ease == Ease.InExpo) {
 																														// At t=0 the formula would give 2^-10 instead of 0,
 																														// so zero is returned exactly.
-																														if ((double)t != 0.0) {
-																																num4 = c * Mathf.Pow (2f, (float)10 * (t / d - 1f)) + (float)b;
+																														if (t != 0f) {
+																																result = c * Mathf.Pow (2f, 10f * (t / d - 1f)) + b;
 																														} else {
-																																num4 = (float)b;
+																																result = b;
 																														}
 																												} else {
-																														if (ease2 == Ease.OutExpo) {
+																														if (ease == Ease.OutExpo) {
 																																// At t=1 the formula would give 1 - 2^-10, so
 																																// exactly 1 is returned.
-																																if ((double)t != (double)d) {
-																																		num4 = c * (Mathf.Pow (2f, (float)-10 * t / d) * -1f + 1f) + (float)b;
+																																if (t != d) {
+																																		result = c * (Mathf.Pow (2f, -10f * t / d) * -1f + 1f) + b;
 																																} else {
-																																		num4 = (float)b + c;
+																																		result = b + c;
 																																}
 																														} else {
-																																if (ease2 == Ease.InOutExpo) {
-																																		if ((double)t == 0.0) {
-																																				return (float)b;
+																																if (ease == Ease.InOutExpo) {
+																																		if (t == 0f) {
+																																				return b;
 																																		}
-																																		if ((double)t == (double)d) {
-																																				return (float)b + c;
+																																		if (t == d) {
+																																				return b + c;
 																																		}
 																																		t /= d / 2f;
-																																		if ((double)t < 1.0) {
-																																				num4 = c / 2f * Mathf.Pow (2f, (float)10 * (t - 1f)) + (float)b;
+																																		if (t < 1f) {
+																																				result = c / 2f * Mathf.Pow (2f, 10f * (t - 1f)) + b;
 																																		} else {
 																																				t -= 1f;
-																																				num4 = c / 2f * (Mathf.Pow (2f, (float)-10 * t) * -1f + 2f) + (float)b;
+																																				result = c / 2f * (Mathf.Pow (2f, -10f * t) * -1f + 2f) + b;
 																																		}
 																																} else {
 																																		// Example: t=0.5 gives 0.125.
-																																		if (ease2 == Ease.InCubic) {
+																																		if (ease == Ease.InCubic) {
 																																				t /= d;
-																																				num4 = c * t * t * t + (float)b;
+																																				result = c * t * t * t + b;
 																																		} else {
-																																				if (ease2 == Ease.OutCubic) {
+																																				if (ease == Ease.OutCubic) {
 																																						t = t / d - 1f;
-																																						num4 = c * (t * t * t + 1f) + (float)b;
+																																						result = c * (t * t * t + 1f) + b;
 																																				} else {
 																																						// Time is doubled so each half uses its own cubic.
 																																						// Example: t=0.5 becomes 1, goes to the second
 																																						// branch, and gives 0.5*(-1+2) = 0.5.
-																																						if (ease2 == Ease.InOutCubic) {
+																																						if (ease == Ease.InOutCubic) {
 																																								t /= d / 2f;
-																																								if ((double)t < 1.0) {
-																																										num4 = c / 2f * t * t * t + (float)b;
+																																								if (t < 1f) {
+																																										result = c / 2f * t * t * t + b;
 																																								} else {
 																																										t -= 2f;
-																																										num4 = c / 2f * (t * t * t + 2f) + (float)b;
+																																										result = c / 2f * (t * t * t + 2f) + b;
 																																								}
 																																						} else {
 																																								// Dips below zero before rising. Example: t=0.5
 																																								// gives 0.25*(2.70158*0.5 - 1.70158), about -0.088.
-																																								if (ease2 == Ease.InBack) {
+																																								if (ease == Ease.InBack) {
 																																										t /= d;
-																																										num4 = c * t * t * ((s + 1f) * t - s) + (float)b;
+																																										result = c * t * t * ((s + 1f) * t - s) + b;
 																																								} else {
 																																										// Overshoots above 1 before settling back to 1 at
 																																										// t=1.
-																																										if (ease2 == Ease.OutBack) {
+																																										if (ease == Ease.OutBack) {
 																																												t = t / d - 1f;
-																																												num4 = c * (t * t * ((s + 1f) * t + s) + 1f) + (float)b;
+																																												result = c * (t * t * ((s + 1f) * t + s) + 1f) + b;
 																																										} else {
-																																												if (ease2 == Ease.InOutBack) {
-																																														num = s * 1.525f;
+																																												if (ease == Ease.InOutBack) {
+																																														shift = s * 1.525f;
 																																														t /= d / 2f;
-																																														if ((double)t < 1.0) {
-																																																return c / 2f * (t * t * (checked(num + 1) * t - (float)num)) + (float)b;
+																																														if (t < 1f) {
+																																																return c / 2f * (t * t * ((shift + 1f) * t - shift)) + b;
 																																														}
 																																														t -= 2f;
-																																														num4 = c / 2f * (t * t * (checked(num + 1) * t + (float)num) + 2f) + (float)b;
+																																														result = c / 2f * (t * t * ((shift + 1f) * t + shift) + 2f) + b;
 																																												} else {
-																																														if (ease2 == Ease.InElastic) {
-																																																if ((double)t == 0.0) {
-																																																		return (float)b;
+																																														if (ease == Ease.InElastic) {
+																																																if (t == 0f) {
+																																																		return b;
 																																																}
-																																																if ((double)t == 1.0) {
-																																																		return (float)b + c;
+																																																if (t == 1f) {
+																																																		return b + c;
 																																																}
-																																																if (num2 == 0 || (float)num2 < Mathf.Abs (c)) {
-																																																		num2 = checked((int)c);
-																																																		num = p / 4f;
+																																																if (amplitude == 0 || amplitude < Mathf.Abs (c)) {
+																																																		amplitude = (int)c;
+																																																		shift = p / 4f;
 																																																} else {
-																																																		num = p / 6.28318548f * Mathf.Asin (c / (float)num2);
+																																																		shift = p / (2f * Mathf.PI) * Mathf.Asin (c / amplitude);
 																																																}
 																																																t -= 1f;
-																																																num4 = (float)num2 * Mathf.Pow (2f, (float)10 * t) * Mathf.Sin ((t * d - (float)num) * 6.28318548f / p) * -1f + (float)b;
+																																																result = amplitude * Mathf.Pow (2f, 10f * t) * Mathf.Sin ((t * d - shift) * (2f * Mathf.PI) / p) * -1f + b;
 																																														} else {
-																																																if (ease2 == Ease.OutElastic) {
-																																																		if ((double)t == 0.0) {
-																																																				return (float)b;
+																																																if (ease == Ease.OutElastic) {
+																																																		if (t == 0f) {
+																																																				return b;
 																																																		}
-																																																		if ((double)t == 1.0) {
-																																																				return (float)b + c;
+																																																		if (t == 1f) {
+																																																				return b + c;
 																																																		}
 																																																		p = d * 0.3f;
-																																																		num2 = checked((int)c);
-																																																		num = p / 4f;
-																																																		num4 = (float)num2 * Mathf.Pow (2f, (float)-10 * t) * Mathf.Sin ((t * d - (float)num) * 6.28318548f / p) + c + (float)b;
+																																																		amplitude = (int)c;
+																																																		shift = p / 4f;
+																																																		result = amplitude * Mathf.Pow (2f, -10f * t) * Mathf.Sin ((t * d - shift) * (2f * Mathf.PI) / p) + c + b;
 																																																} else {
-																																																		if (ease2 == Ease.InOutElastic) {
+																																																		if (ease == Ease.InOutElastic) {
 																																																				t /= d / 2f;
-																																																				if ((double)t == 0.0) {
-																																																						return (float)b;
+																																																				if (t == 0f) {
+																																																						return b;
 																																																				}
-																																																				if ((double)t == 2.0) {
-																																																						return (float)b + c;
+																																																				if (t == 2f) {
+																																																						return b + c;
 																																																				}
 																																																				p = d * 0.3f * 1.5f;
-																																																				num2 = checked((int)c);
-																																																				num = p / 4f;
+																																																				amplitude = (int)c;
+																																																				shift = p / 4f;
 																																																				t -= 1f;
-																																																				if ((double)t < 0.0) {
-																																																						return 0.5f * -1f * ((float)num2 * Mathf.Pow (2f, (float)10 * t) * Mathf.Sin ((t * d - (float)num) * 6.28318548f / p)) + (float)b;
+																																																				if (t < 0f) {
+																																																						return 0.5f * -1f * (amplitude * Mathf.Pow (2f, 10f * t) * Mathf.Sin ((t * d - shift) * (2f * Mathf.PI) / p)) + b;
 																																																				}
-																																																				num4 = (float)num2 * Mathf.Pow (2f, (float)-10 * t) * Mathf.Sin ((t * d - (float)num) * 6.28318548f / p) * 0.5f + c + (float)b;
+																																																				result = amplitude * Mathf.Pow (2f, -10f * t) * Mathf.Sin ((t * d - shift) * (2f * Mathf.PI) / p) * 0.5f + c + b;
 																																																		}
 																																																}
 																																														}
@@ -254,7 +251,7 @@ public class Interpolation
 				}
 				// Any ease not handled above, including None, returns theTime unchanged, giving
 				// linear motion.
-				return num4;
+				return result;
 		}
 
 		public void Main ()
