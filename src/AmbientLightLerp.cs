@@ -7,7 +7,7 @@ public class AmbientLightLerp : MonoBehaviour {
  private Color ambEnd;
  private Ease ambEase = Ease.InSin;
  private float ambTime = 1;
- private float ambPerc = 1 * - 1;
+ private float ambPerc = -1;
  
  public void Lerp(Color a1, Color a2, float t, Ease ease) {
   ambStart = a1;
@@ -23,24 +23,21 @@ public class AmbientLightLerp : MonoBehaviour {
    ambPerc += Time.deltaTime*(1/ambTime);
    if(ambPerc > 1)ambPerc = 1;
    
-   float lerp = ambStart.r + (ambEnd.r - ambStart.r)*Interpolation.Lerp(ambPerc, ambEase);
    Color amb = RenderSettings.ambientLight;
-   amb.r = lerp;
+   amb.r = ambStart.r + (ambEnd.r - ambStart.r)*Interpolation.Lerp(ambPerc, ambEase);
    RenderSettings.ambientLight = amb;
    
-   lerp = ambStart.g + (ambEnd.g - ambStart.g)*Interpolation.Lerp(ambPerc, ambEase);
    amb = RenderSettings.ambientLight;
-   amb.g = lerp;
+   amb.g = ambStart.g + (ambEnd.g - ambStart.g)*Interpolation.Lerp(ambPerc, ambEase);
    RenderSettings.ambientLight = amb;
    
-   lerp = ambStart.b + (ambEnd.b - ambStart.b)*Interpolation.Lerp(ambPerc, ambEase);
    amb = RenderSettings.ambientLight;
-   amb.b = lerp;
+   amb.b = ambStart.b + (ambEnd.b - ambStart.b)*Interpolation.Lerp(ambPerc, ambEase);
    RenderSettings.ambientLight = amb;
    
    // Goes back to idle after the final frame writes the end color exactly.
    if(ambPerc >= 1)
-    ambPerc = 1 * - 1;
+    ambPerc = -1;
    
   }
  }

@@ -44,32 +44,27 @@ public class DistanceFade : MonoBehaviour {
 	                b = customValue;
 	            }
 	
-	            float c = b;
 	            Color color = renderer.material.color;
 	
-	            color.r = c;
+	            color.r = b;
 	            renderer.material.color = color;
-	            c = b;
 	
 	            color = renderer.material.color;
 	
-	            color.g = c;
+	            color.g = b;
 	            renderer.material.color = color;
-	            c = b;
 	
 	            color = renderer.material.color;
 	
-	            color.b = c;
+	            color.b = b;
 	            renderer.material.color = color;
 	
 	            // A negative customAlpha leaves the material's existing alpha untouched.
 	            if (customAlpha >=0){
 	
-	                var d = customAlpha;
-	
 	                color = renderer.material.color;
 	
-	                color.a = d;
+	                color.a = customAlpha;
 	                renderer.material.color = color;
 	            }
 	        }
@@ -81,8 +76,7 @@ public class DistanceFade : MonoBehaviour {
 	            recurse--;
 	
 	        for (int i = 0; i < transform.childCount; i++){
-	            Transform child = null;
-	            child = transform.GetChild(i);
+	            Transform child = transform.GetChild(i);
 	            SetColor(child, child.renderer, recurse);
 	        }
 	    }

@@ -222,7 +222,7 @@ public class Interpolation
 																																																				shift = p / 4f;
 																																																				t -= 1f;
 																																																				if (t < 0f) {
-																																																						return 0.5f * -1f * (amplitude * Mathf.Pow (2f, 10f * t) * Mathf.Sin ((t * d - shift) * (2f * Mathf.PI) / p)) + b;
+																																																						return -0.5f * (amplitude * Mathf.Pow (2f, 10f * t) * Mathf.Sin ((t * d - shift) * (2f * Mathf.PI) / p)) + b;
 																																																				}
 																																																				result = amplitude * Mathf.Pow (2f, -10f * t) * Mathf.Sin ((t * d - shift) * (2f * Mathf.PI) / p) * 0.5f + c + b;
 																																																		}

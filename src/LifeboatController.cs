@@ -46,23 +46,20 @@ public class LifeboatController : MonoBehaviour {
 			// When not held, the player stays between the two x bounds and above the lower y
 			// bound; each axis is clamped on its own.
 			if (thePlayer.transform.position.x > xBoundUpper.transform.position.x) {
-				float upperX = xBoundUpper.transform.position.x;
 				Vector3 clampedUpper = thePlayer.transform.position;
-				clampedUpper.x = upperX;
+				clampedUpper.x = xBoundUpper.transform.position.x;
 				thePlayer.transform.position = clampedUpper;
 			}
 	
 			if (thePlayer.transform.position.x < xBoundLower.transform.position.x) {
-				float lowerX = xBoundLower.transform.position.x;
 				Vector3 clampedLower = thePlayer.transform.position;
-				clampedLower.x = lowerX;
+				clampedLower.x = xBoundLower.transform.position.x;
 				thePlayer.transform.position = clampedLower;
 			}
 
 			if (thePlayer.transform.position.y < yBoundLower.transform.position.y) {
-				float lowerY = yBoundLower.transform.position.y;
 				Vector3 clampedBottom = thePlayer.transform.position;
-				clampedBottom.y = lowerY;
+				clampedBottom.y = yBoundLower.transform.position.y;
 				thePlayer.transform.position = clampedBottom;
 			}
 		

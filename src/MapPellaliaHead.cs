@@ -49,7 +49,7 @@ public class MapPellaliaHead : MonoBehaviour {
 				for (int i = 0; i < route.nodes.Length; i++) {
 					// Each leg's wait is the time MoveToBySpeed returns at speed 3, so legs run
 					// one after another rather than overlapping.
-					moveTime = tweener.MoveToBySpeed((route.nodes[i]).transform.position, speed);
+					moveTime = tweener.MoveToBySpeed(route.nodes[i].transform.position, speed);
 					yield return new WaitForSeconds(moveTime);
 				}
 			} else {
@@ -70,7 +70,7 @@ public class MapPellaliaHead : MonoBehaviour {
 
 	public MapLocationRoute GetMapLocationRouteFromNode (MapLocationNode mapLocationNode, MapLocation nextMapLocation){
 		// Returns the first route whose target matches, or null when none does.
-		for (int i = 0; i < (mapLocationNode.routes).Length; i++) {
+		for (int i = 0; i < mapLocationNode.routes.Length; i++) {
 			if (mapLocationNode.routes[i].nextMapLocation == nextMapLocation) {
 				return mapLocationNode.routes[i];
 			}

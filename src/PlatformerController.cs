@@ -92,9 +92,8 @@ public class PlatformerController : MonoBehaviour
 		toZ = cam.transform.position.z;
 		
 		if (flipOnStart) {
-			float x = transform.localScale.x * -1;
 			Vector3 lscale = transform.localScale;
-			lscale.x = x;
+			lscale.x = transform.localScale.x * -1;
 			transform.localScale = lscale;
 		}
 		// On the first spawn the spawn effect is skipped.
@@ -112,17 +111,15 @@ public class PlatformerController : MonoBehaviour
 	public void FlipH(bool fh) {
 		if (fh) {
 			if (transform.localScale.x > 0) {
-				float x = transform.localScale.x * -1;
 				Vector3 lscale = transform.localScale;
-				lscale.x = x;
+				lscale.x = transform.localScale.x * -1;
 				transform.localScale = lscale;
 			}
 		} else {
 			if (!fh) {
 				if (transform.localScale.x < 0) {
-					float x = transform.localScale.x * -1;
 					Vector3 lscale = transform.localScale;
-					lscale.x = x;
+					lscale.x = transform.localScale.x * -1;
 					transform.localScale = lscale;
 				}
 			}
@@ -141,7 +138,7 @@ public class PlatformerController : MonoBehaviour
 		movement.direction.x = 0;
 		movement.direction.y = 0;
 		transform.rotation = Quaternion.identity;
-		gameObject.layer = 16;
+		gameObject.layer = (int)PaperMoonLayers.MG;
 		jump.jumping = false;
 		movement.verticalSpeed = 0;
 		movement.speed = 0;
@@ -154,9 +151,8 @@ public class PlatformerController : MonoBehaviour
 			transform.position = spawnPoint.position + spawnPointOffset;
 		}
 
-		float z = zLock;
 		Vector3 pos= transform.position;
-		pos.z = z;
+		pos.z = zLock;
 		transform.position = pos;
 
 		disableControllerMove = false;
@@ -169,9 +165,8 @@ public class PlatformerController : MonoBehaviour
 		Camera cam = (Camera)GameObject.FindWithTag("MainCamera").GetComponent(typeof(Camera));
 		// Snap the camera close, then ease back out to toZ over 3 seconds. This gives the respawn
 		// zoom.
-		int z2 = -4;
 		Vector3 pos2 = cam.transform.position;
-		pos2.z = z2;
+		pos2.z = -4;
 		cam.transform.position = pos2;
 		((Tweener)cam.GetComponent(typeof(Tweener))).axis = Axis.Z;
 		((Tweener)cam.GetComponent(typeof(Tweener))).MoveTo( new Vector3(0, 0, toZ), 3, Ease.InOutSin );
@@ -250,9 +245,8 @@ public class PlatformerController : MonoBehaviour
 	
 	public void FixedUpdate() {
 		if (enableZLock) {
-			float z = zLock;
 			Vector3 pos = transform.position;
-			pos.z = z;
+			pos.z = zLock;
 			transform.position = pos;
 		}
 	}
@@ -390,9 +384,8 @@ public class PlatformerController : MonoBehaviour
 			
 		// direction
 		if ((movement.direction.x < 0 && transform.localScale.x < 0) || (movement.direction.x > 0 && transform.localScale.x > 0)) {
-			float x = transform.localScale.x * -1;
 			Vector3 lscale = transform.localScale;
-			lscale.x = x;
+			lscale.x = transform.localScale.x * -1;
 			transform.localScale = lscale;
 		}
 		
@@ -442,8 +435,7 @@ public class PlatformerController : MonoBehaviour
 			float turnspeed = this.movement.velocity.x*2;
 			Quaternion rotation = transform.rotation;
 			Vector3 euler = rotation.eulerAngles;
-			float z = turnspeed;
-			euler.z = z;
+			euler.z = turnspeed;
 			rotation.eulerAngles = euler;
 			transform.rotation = rotation;
 		}

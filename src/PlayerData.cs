@@ -81,29 +81,29 @@ public class PlayerData : MonoBehaviour {
           charArray = sCP.ToCharArray();
           // A fresh level start marks slot 0; a checkpoint respawn marks index-1, so checkpoint
           // indices are 1-based and must fit the string length.
-          if(msg.newLevel) charArray[0] = "1"[0];
-          else charArray[msg.player.checkPoint.index-1] = "1"[0];
+          if(msg.newLevel) charArray[0] = '1';
+          else charArray[msg.player.checkPoint.index-1] = '1';
           sCP = new string(charArray);
           Evvivan.instance.profile.SetString("checkpointsBeach1", sCP);
           break;
         case "Cave":
           charArray = cCP.ToCharArray();
-          if(msg.newLevel) charArray[0] = "1"[0];
-          else charArray[msg.player.checkPoint.index-1] = "1"[0];
+          if(msg.newLevel) charArray[0] = '1';
+          else charArray[msg.player.checkPoint.index-1] = '1';
           cCP = new string(charArray);
           Evvivan.instance.profile.SetString("checkpointsCave1", cCP);
           break;
         case "Cave2":
           charArray = cCP2.ToCharArray();
-          if(msg.newLevel) charArray[0] = "1"[0];
-          else charArray[msg.player.checkPoint.index-1] = "1"[0];
+          if(msg.newLevel) charArray[0] = '1';
+          else charArray[msg.player.checkPoint.index-1] = '1';
           cCP2 = new string(charArray);
           Evvivan.instance.profile.SetString("checkpointsCave2", cCP2);
           break;
         case "ClockTower":
           charArray = ctCP.ToCharArray();
-          if(msg.newLevel) charArray[0] = "1"[0];
-          else charArray[msg.player.checkPoint.index-1] = "1"[0];
+          if(msg.newLevel) charArray[0] = '1';
+          else charArray[msg.player.checkPoint.index-1] = '1';
           ctCP = new string(charArray);
           Evvivan.instance.profile.SetString("checkpointsClockTower1", ctCP);
           break;
@@ -148,7 +148,7 @@ public class PlayerData : MonoBehaviour {
       string bonusString = Evvivan.instance.profile.GetString("collectedBonuses", "00000000000000");
       if(bonusString.Length != 14) bonusString = "00000000000000";
       char[] charArray = bonusString.ToCharArray();
-      charArray[msg.bonus.index] = "1"[0];
+      charArray[msg.bonus.index] = '1';
       bonusString = new string(charArray);
       Evvivan.instance.profile.SetString("collectedBonuses", bonusString);
       if(bonusString == "11111111111111") EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(132));
@@ -177,7 +177,7 @@ public class PlayerData : MonoBehaviour {
         RecordKeeper.instance.AddTo("Total Levels Started");
         string visitedLevelsString = Evvivan.instance.profile.GetString("visitedLevels", "00000");
         char[] charArray = visitedLevelsString.ToCharArray();
-        charArray[level-4] = "1"[0];
+        charArray[level-4] = '1';
         visitedLevelsString = new string(charArray);
         if(visitedLevelsString == "11111") EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(126));
         Evvivan.instance.profile.SetString("visitedLevels", visitedLevelsString);
@@ -327,8 +327,7 @@ public class PlayerData : MonoBehaviour {
     }
       
     public static int GetScore() {
-      int total = 0;
-      total = ScoreKeeper.instance.scoresGame.total;
+      int total = ScoreKeeper.instance.scoresGame.total;
       // After a clear, each remaining second adds one point to the shown score.
       if(cleared) total += (int) timeLeft;
       return total;

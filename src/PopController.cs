@@ -88,10 +88,10 @@ public class PopController : MonoBehaviour {
 					// Popping out moves toward the camera in z and onto layer 20; popping in moves
 					// away in z and onto layer 12.
 					tweener.MoveTo (transform.position + new Vector3(0,1,-6), animTime, Ease.OutSin);
-					gameObject.layer = 20;
+					gameObject.layer = (int)PaperMoonLayers.FG;
 				} else {
 					tweener.MoveTo (transform.position + new Vector3(0,3,5.5f), animTime, Ease.OutSin);
-					gameObject.layer = 12;
+					gameObject.layer = (int)PaperMoonLayers.BG;
 				}
 			} else if (death != Danger.None && ((pc && death != Danger.Player) || (kb && kb.CanBeKilledBy (death)))) {
 				rot = transform.rotation;
@@ -151,8 +151,7 @@ public class PopController : MonoBehaviour {
 		
 		// state becomes FlyingOut after the first hit, so only one pop hit is handled per entity.
 		if (otherPoppable && (state != PopControllerState.FlyingOut) && otherPoppable.IsPopping() && otherPoppable.WillPopEntity()) {
-			bool hitout = false;
-			hitout = otherPoppable.IsHitOut();
+			bool hitout = otherPoppable.IsHitOut();
 			if (hitout)
 				StartCoroutine (DoDeath (Danger.HitOut, otherPoppable.gameObject, null));
 			else

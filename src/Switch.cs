@@ -23,18 +23,16 @@ public class Switch : MonoBehaviour
 		if ( on )
 		{
 			Quaternion rot = transform.rotation;
-			int angle = 290;
 			Vector3 eu = rot.eulerAngles;
-			eu.z = angle;
+			eu.z = 290;
 			rot.eulerAngles = eu;
 			transform.rotation = rot;
 		}
 		else
 		{
 			Quaternion rot = transform.rotation;
-			int angle = 70;
 			Vector3 eu = rot.eulerAngles;
-			eu.z = angle;
+			eu.z = 70;
 			rot.eulerAngles = eu;
 			transform.rotation = rot;
 		}

@@ -67,14 +67,13 @@ public class TextTicker : MonoBehaviour
         float alphaEventOffset = 1f / (maximumEvents - eventsBeforeFade + 1);
         for (int i = 0; i < events.Count; i++)
         {
-            TextEvent @event = (TextEvent)events[i];
+            TextEvent textEvent = (TextEvent)events[i];
             // Rows at or past maximumEvents get a cap of zero or less and fade out; the list
             // itself is never trimmed here.
-            if (i < eventsBeforeFade) @event.maximumAlpha = 1f; else @event.maximumAlpha = alphaEventOffset * (maximumEvents - i);
-            TextTickerAnchor anchor = tickerAnchor;
+            if (i < eventsBeforeFade) textEvent.maximumAlpha = 1f; else textEvent.maximumAlpha = alphaEventOffset * (maximumEvents - i);
             // Newest event at index 0 sits at the anchor, and older ones stack verticalOffset
             // apart.
-            if (anchor == TextTickerAnchor.BottomCenter) @event.targetPosition = transform.root.position + startPosition + Vector3.up * verticalOffset * i; else if (anchor == TextTickerAnchor.TopCenter) @event.targetPosition = transform.root.position + startPosition + Vector3.down * verticalOffset * i; else Debug.LogError(tickerAnchor + " not supported yet. :(");
+            if (tickerAnchor == TextTickerAnchor.BottomCenter) textEvent.targetPosition = transform.root.position + startPosition + Vector3.up * verticalOffset * i; else if (tickerAnchor == TextTickerAnchor.TopCenter) textEvent.targetPosition = transform.root.position + startPosition + Vector3.down * verticalOffset * i; else Debug.LogError(tickerAnchor + " not supported yet. :(");
         }
     }
 
@@ -94,11 +93,11 @@ public class TextTicker : MonoBehaviour
         UpdateEvents();
     }
 
-    public void EventDied(TextEvent @event)
+    public void EventDied(TextEvent textEvent)
     {
         // Later events keep their stored positions until the next Add refreshes the layout.
-        events.Remove(@event);
-        Object.Destroy(@event.gameObject);
+        events.Remove(textEvent);
+        Object.Destroy(textEvent.gameObject);
     }
 
     public void Main()

@@ -20,17 +20,14 @@ public class Vignette : MonoBehaviour {
       Vector3 scale = transformC.localScale;
       scale.y = fixedBestH;
       transformC.localScale = scale;
-      float newFB = transformC.localScale.y * a;
       scale = transformC.localScale;
-      scale.x = newFB;
+      scale.x = transformC.localScale.y * a;
       transformC.localScale = scale;
-      float newW = transformC.localScale.x / 1000.0f;
       scale = transformC.localScale;
-      scale.x = newW;
+      scale.x = transformC.localScale.x / 1000.0f;
       transformC.localScale = scale;
-      float newH = transformC.localScale.y / 1000.0f;
       scale = transformC.localScale;
-      scale.y = newH;
+      scale.y = transformC.localScale.y / 1000.0f;
       transformC.localScale = scale;
     }
 
