@@ -17,8 +17,8 @@ public class FlowAttractScreen : MonoBehaviour {
 		// twice.
 		if (state == FlowAttractScreenState.Wait && Input.GetMouseButtonDown(0)) {
 			// A click that hits any collider opens login; a click on empty space starts the game.
-			var Hit = Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition));
-			if (Hit) {
+			var hit = Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition));
+			if (hit) {
 				Global.instance.FlowLogin(true);
 			} else {
 				StartCoroutine_Auto(GoOut());

@@ -35,7 +35,6 @@ public class MoveTo : MonoBehaviour {
    if(!tweener.IsMoving() && !tweener.IsRotating()) {
     lastPos = transform.position;
     MoveToData d = moves[activations];
-    bool doneMove = true;
     
     tweener.MoveTo(transform.position + d.moveTo,d.time,d.moveEase);
     
