@@ -34,7 +34,7 @@ public class Interpolation
 										if (scaledT < 1f) {
 												return c / 2f * (scaledT * scaledT) + b;
 										}
-																														scaledT -= 1f;
+										scaledT -= 1f;
 										result = c * -1f / 2f * (scaledT * (scaledT - 2f) - 1f) + b;
 								} else {
 										// Quarter cosine. Example: t=0.5 gives about 0.293.
